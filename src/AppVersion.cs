@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class AppVersion : MonoBehaviour
+{
+    public TMPro.TextMeshPro VersionTextMesh;
+
+    public static string VERSION = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+
+    private static string UPDATE_TEXT = " (<link=update><#2cc0f5>Update</color></link>)";
+
+    // Use this for initialization
+    void Start()
+    {
+        VersionTextMesh.text = "v" + VERSION + UPDATE_TEXT;
+        // The analytics attribute gets the full display text, Update link markup included, not
+        // only VERSION.
+        Jalvevan.Analytics.AnalyticsFactory.Tracker.addAttribute("versionName", VersionTextMesh.text);
+    }
+}

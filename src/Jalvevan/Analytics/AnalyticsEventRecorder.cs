@@ -1,0 +1,206 @@
+using Prime31.MessageKit;
+using Jalvevan.SharedSuite;
+using Jalvevan.SharedSuite.Generated;
+using Jalvevan.SharedSuite.ProgressListener;
+using Jalvevan.Store;
+using Jalvevan.Store.DataModel;
+using Jalvevan.Util;
+using System;
+using System.Collections.Generic;
+
+namespace Jalvevan.Analytics
+{
+	public class AnalyticsEventRecorder
+	{
+		private Jalvevan.Server.Config.Generated.settingsServersServer server;
+
+		public AnalyticsEventRecorder(ResultPersistenceManager persistence)
+		{
+			MessageKit<TestRunner>.addObserver(10, new Action<TestRunner>(this.addHandlers));
+			// Share and delete both carry a JalvevanResult and are told apart only by message id
+			// 20 or 25.
+			MessageKit<JalvevanResult>.addObserver(20, new Action<JalvevanResult>(this.onShare));
+			MessageKit<JalvevanResult>.addObserver(25, new Action<JalvevanResult>(this.onDelete));
+			MessageKit<string>.addObserver(60, new Action<string>(this.onUploadFailed));
+			MessageKit<JSONResult>.addObserver(61, new Action<JSONResult>(this.onUploadSuccess));
+		}
+
+		private void onUploadFailed(string obj)
+		{
+			Dictionary<string, string> values = new Dictionary<string, string>
+			{
+				{
+					"message",
+					obj
+				}
+			};
+			AnalyticsFactory.Tracker.addEvent("failUploadTest", values);
+		}
+
+		private void onUploadSuccess(JSONResult obj)
+		{
+			AnalyticsTracker tracker = AnalyticsFactory.Tracker;
+			string name = "uploadTest";
+			string text = string.Empty;
+			string text2 = string.Empty;
+			string text3 = string.Empty;
+			// A null result, or any missing measurement, is sent as an empty string, so all three
+			// keys are always present.
+			if (obj != null)
+			{
+				{
+					text = ((!obj.Download.HasValue) ? string.Empty : ((object)obj.Download).ToString());
+				}
+				if (obj.Upload.HasValue)
+				{
+					text2 = ((object)obj.Upload).ToString();
+				}
+				if (obj.Latency != null)
+				{
+					text3 = ((object)obj.Latency).ToString();
+				}
+			}
+			Dictionary<string, string> values = new Dictionary<string, string>
+			{
+				{
+					"resultDownload",
+					text
+				},
+				{
+					"resultUpload",
+					text2
+				},
+				{
+					"resultPing",
+					text3
+				}
+			};
+			tracker.addEvent(name, values);
+		}
+
+		private void onDelete(JalvevanResult result)
+		{
+			Dictionary<string, string> values = new Dictionary<string, string>
+			{
+				{
+					"resultId",
+					result.Id.ToString()
+				},
+				{
+					"resultDownload",
+					result.Download.ToString()
+				},
+				{
+					"resultUpload",
+					result.Upload.ToString()
+				},
+				{
+					"resultPing",
+					result.Latency.ToString()
+				}
+			};
+			AnalyticsFactory.Tracker.addEvent("tapDeleteDetailedResult", values);
+		}
+
+		private void onShare(JalvevanResult result)
+		{
+			Dictionary<string, string> values = new Dictionary<string, string>
+			{
+				{
+					"resultId",
+					result.Id.ToString()
+				},
+				{
+					"resultDownload",
+					result.Download.ToString()
+				},
+				{
+					"resultUpload",
+					result.Upload.ToString()
+				},
+				{
+					"resultPing",
+					result.Latency.ToString()
+				}
+			};
+			AnalyticsFactory.Tracker.addEvent("tapTestShare", values);
+		}
+
+		private void addHandlers(TestRunner runner)
+		{
+			// The field is overwritten for every runner posted, so all handlers report the most
+			// recently added runner's server, not necessarily the one that raised the event.
+			server = runner.Server;
+			runner.addStartHandler(new TestEventStartHandler(startedHandler));
+			runner.addErrorHandler(new TestEventErrorHandler(erroredHandler));
+			runner.addEndHandler(new TestEventEndHandler(endHandler));
+		}
+
+		private void startedHandler(TestEvent evt, Suite suite)
+		{
+			// Only the DownloadConfig phase start counts as the test beginning, so later phase
+			// starts send nothing.
+			if (evt == TestEvent.DownloadConfig)
+			{
+				Dictionary<string, string> values = createAttributes(server);
+				AnalyticsFactory.Tracker.addEvent("beginTest", values);
+			}
+		}
+
+		private void endHandler(TestEvent evt, Suite suite, Reading reading)
+		{
+			// Only the end of the Upload phase sends completeTest; other phase ends are ignored.
+			if (evt == TestEvent.Upload)
+			{
+				Dictionary<string, string> values = createAttributes(server);
+				AnalyticsFactory.Tracker.addEvent("completeTest", values);
+			}
+		}
+
+		/// <summary>
+		/// Sends failTest for an error in any phase, unlike start and end, which filter on one
+		/// phase.
+		/// </summary>
+		private void erroredHandler(TestEvent evt, Suite suite, JalvevanEngineException ex)
+		{
+			Dictionary<string, string> dictionary = createAttributes(server);
+			dictionary.Add("errorCode", ex.Code.ToString());
+			dictionary.Add("message", ex.Message);
+			Dictionary<string, string> values = dictionary;
+			AnalyticsFactory.Tracker.addEvent("failTest", values);
+		}
+
+		/// <summary>
+		/// The server must have been set by addHandlers before any handler runs, or reading its
+		/// fields throws.
+		/// </summary>
+		private Dictionary<string, string> createAttributes(Jalvevan.Server.Config.Generated.settingsServersServer server)
+		{
+			// ISP details are read when the event is sent, not when the runner was registered.
+			Jalvevan.Server.Config.Generated.settingsClient serverConfigClient = GlobalTestConfiguration.Instance.GetServerConfigClient();
+			return new Dictionary<string, string>
+			{
+				{
+					"ispName",
+					serverConfigClient.isp
+				},
+				{
+					"ispId",
+					serverConfigClient.ispId
+				},
+				{
+					"serverId",
+					server.id
+				},
+				{
+					"serverLocation",
+					server.name
+				},
+				{
+					"serverName",
+					server.sponsor
+				}
+			};
+		}
+	}
+}

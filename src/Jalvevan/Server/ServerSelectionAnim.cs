@@ -1,0 +1,30 @@
+using UnityEngine;
+
+namespace Jalvevan.Server
+{
+	/// <summary>
+	/// Moves the server picker down on start (message 1) and back up on end (message 5).
+	/// </summary>
+	public class ServerSelectionAnim : MonoBehaviour
+	{
+		public float MovementDelta = 4f;
+		public float MovementDurationSeconds = 0.3f;
+
+		private void OnEnable()
+		{
+			Prime31.MessageKit.MessageKit.addObserver(1, goDown);
+			Prime31.MessageKit.MessageKit.addObserver(5, goUp);
+		}
+
+		private void goDown()
+		{
+			base.gameObject.MoveDown(MovementDelta, MovementDurationSeconds).start();
+		}
+
+		private void goUp()
+		{
+			// The move up waits one move duration, so it starts once the gauge has faded out.
+			base.gameObject.MoveUp(MovementDelta, MovementDurationSeconds).setDelay(MovementDurationSeconds).start();
+		}
+	}
+}
