@@ -3,7 +3,7 @@ using Prime31.ZestKit;
 using Jalvevan;
 using Jalvevan.SharedSuite;
 using Jalvevan.SharedSuite.Generated;
-using Jalvevan.SharedSuite.ProgressListener;
+using static Jalvevan.SharedSuite.ProgressListener;
 using Jalvevan.Util;
 using System;
 using System.Collections.Generic;
@@ -78,33 +78,33 @@ public class GaugeAnim : MonoBehaviour
 		testRunner = new TestRunner();
 	}
 
-	private void progressHandler(TestEvent evt, Suite suite, Reading reading)
+	private void progressHandler(ProgressListener.TestEvent evt, Suite suite, Reading reading)
 	{
 		switch (evt)
 		{
 		default:
-			// Every event except Ping feeds the needle. Ping readings leave the value unchanged.
+			// Every event except Latency feeds the needle. Latency readings leave the value unchanged.
 			currentValue = reading.AsSpeedMbps();
 			break;
-		case TestEvent.Ping:
+		case ProgressListener.TestEvent.Latency:
 			break;
 		}
 	}
 
-	private void endedHandler(TestEvent evt, Suite suite, Reading reading)
+	private void endedHandler(ProgressListener.TestEvent evt, Suite suite, Reading reading)
 	{
 		// The last stage sends the screen to its end transition. Earlier non-ping stages only wind
-		// the needle down, and ping also sets the latency flag.
+		// the needle down, and latency also sets the latency flag.
 		if (suite.getCurrentStage() == suite.getSuiteConfig().getStageConfigs().Count - 1)
 		{
 			transitionScreen = true;
 			finishedStage = true;
 		}
-		else if (evt != TestEvent.Ping)
+		else if (evt != ProgressListener.TestEvent.Latency)
 		{
 			finishedStage = true;
 		}
-		if (evt == TestEvent.Ping)
+		if (evt == ProgressListener.TestEvent.Latency)
 		{
 			latencyFinishedStage = true;
 		}

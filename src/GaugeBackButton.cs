@@ -2,7 +2,7 @@ using Prime31.MessageKit;
 using Jalvevan.Analytics;
 using Jalvevan.SharedSuite;
 using Jalvevan.SharedSuite.Generated;
-using Jalvevan.SharedSuite.ProgressListener;
+using static Jalvevan.SharedSuite.ProgressListener;
 using System;
 using UnityEngine.EventSystems;
 

@@ -3,7 +3,6 @@ using TMPro;
 using System.Collections.Generic;
 using Jalvevan;
 using Assets.Jalvevan.UI.Animation;
-using Network = Jalvevan.Network;
 using Jalvevan.Analytics;
 
 public class ServerSelectionPage : BasePage

@@ -2,7 +2,6 @@ using Prime31;
 using Prime31.ZestKit;
 using Jalvevan.SharedSuite;
 using Jalvevan.SharedSuite.Generated;
-using Jalvevan.SharedSuite.Math;
 using System;
 using UnityEngine;
 

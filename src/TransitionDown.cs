@@ -6,7 +6,7 @@ using Prime31.MessageKit;
 
 using TMPro;
 
-using Jalvevan.SharedSuite.ProgressListener;
+using static Jalvevan.SharedSuite.ProgressListener;
 using Jalvevan.SharedSuite.Generated;
 using System;
 using SharedSuite = Jalvevan.SharedSuite;

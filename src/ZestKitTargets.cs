@@ -103,3 +103,29 @@ public class CircleAngleTweenTarget : AbstractTweenTarget<BuildCircleMesh, float
 		return _target.endAngle;
 	}
 }
+
+
+public class SpriteRendererAlphaTarget : AbstractTweenTarget<SpriteRenderer, float>
+{
+	public SpriteRendererAlphaTarget(SpriteRenderer renderer)
+	{
+		_target = renderer;
+	}
+	
+	
+	public override void setTweenedValue(float value)
+	{
+		if (ZestKit.enableBabysitter && !_target)
+			return;
+		
+		Color color = _target.color;
+		color.a = value;
+		_target.color = color;
+	}
+	
+	
+	public override float getTweenedValue()
+	{
+		return _target.color.a;
+	}
+}

@@ -1,4 +1,3 @@
-using ArabicSupport;
 using Prime31.MessageKit;
 using Prime31.ZestKit;
 using SQLite;

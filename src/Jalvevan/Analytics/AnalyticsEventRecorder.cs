@@ -1,7 +1,7 @@
 using Prime31.MessageKit;
 using Jalvevan.SharedSuite;
 using Jalvevan.SharedSuite.Generated;
-using Jalvevan.SharedSuite.ProgressListener;
+using static Jalvevan.SharedSuite.ProgressListener;
 using Jalvevan.Store;
 using Jalvevan.Store.DataModel;
 using Jalvevan.Util;
@@ -136,21 +136,21 @@ namespace Jalvevan.Analytics
 			runner.addEndHandler(new TestEventEndHandler(endHandler));
 		}
 
-		private void startedHandler(TestEvent evt, Suite suite)
+		private void startedHandler(ProgressListener.TestEvent evt, Suite suite)
 		{
-			// Only the DownloadConfig phase start counts as the test beginning, so later phase
+			// Only the Latency phase start counts as the test beginning, so later phase
 			// starts send nothing.
-			if (evt == TestEvent.DownloadConfig)
+			if (evt == ProgressListener.TestEvent.Latency)
 			{
 				Dictionary<string, string> values = createAttributes(server);
 				AnalyticsFactory.Tracker.addEvent("beginTest", values);
 			}
 		}
 
-		private void endHandler(TestEvent evt, Suite suite, Reading reading)
+		private void endHandler(ProgressListener.TestEvent evt, Suite suite, Reading reading)
 		{
 			// Only the end of the Upload phase sends completeTest; other phase ends are ignored.
-			if (evt == TestEvent.Upload)
+			if (evt == ProgressListener.TestEvent.Upload)
 			{
 				Dictionary<string, string> values = createAttributes(server);
 				AnalyticsFactory.Tracker.addEvent("completeTest", values);
@@ -161,7 +161,7 @@ namespace Jalvevan.Analytics
 		/// Sends failTest for an error in any phase, unlike start and end, which filter on one
 		/// phase.
 		/// </summary>
-		private void erroredHandler(TestEvent evt, Suite suite, JalvevanEngineException ex)
+		private void erroredHandler(ProgressListener.TestEvent evt, Suite suite, JalvevanEngineException ex)
 		{
 			Dictionary<string, string> dictionary = createAttributes(server);
 			dictionary.Add("errorCode", ex.Code.ToString());

@@ -76,7 +76,7 @@ namespace Jalvevan.Server {
                 useMonotonicClock = true;
             }
 
-            var suiteClock = new SuiteClock(useMonotonicClock ? ThroughputClockType.MONOTONIC : ThroughputClockType.SYSTEM, systemClock);
+            var suiteClock = new SuiteClock(useMonotonicClock ? ThroughputClockType.ThroughputMonotonicClock : ThroughputClockType.ThroughputSystemClock, systemClock);
             var socketFactory = new SocketFactory();
             var threadFactory = new ThreadFactory();
             suite = Suite.create(suiteConfig, socketFactory, suiteClock, threadFactory);

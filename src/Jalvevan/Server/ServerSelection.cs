@@ -280,8 +280,8 @@ namespace Jalvevan.Server
 
         private void startedHandler(ProgressListener.TestEvent evt, Suite suite)
         {
-            // Only the Start event marks a test as running; other start events are ignored.
-            if (evt == ProgressListener.TestEvent.Start)
+            // The first stage's start, Latency, marks a test as running; other start events are ignored.
+            if (evt == ProgressListener.TestEvent.Latency)
             {
                 isTestInProgress = true;
             }

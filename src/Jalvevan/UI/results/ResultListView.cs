@@ -38,6 +38,7 @@ namespace jalvevan.ui.results
 		private bool needsRefresh;
 		private bool headerVisible = false;
 		private bool resultsLoaded = false;
+		private DateTime headerDate;
 
 		/// <summary>
 		/// Enqueues up to MaxResults stored results and yields every ten items so a long history
@@ -233,17 +234,16 @@ namespace jalvevan.ui.results
 				}
 
 				ListView.SuspendLayout();
-				bool first = true;
 
-				// The first dequeued result fills the header; after a full load that is the first
-				// result LoadResults returned.
+				// The newest dequeued result fills the header, also when a load spreads the results
+				// over several frames.
 				while (results.Count > 0)
 				{
 					var result = (Jalvevan.Store.DataModel.JalvevanResult)results.Dequeue();
 
-					if (first && Header != null)
+					if (Header != null && result.StartedDate >= headerDate)
 					{
-						first = false;
+						headerDate = result.StartedDate;
                         updateHeader(Header, result);
 					}
 

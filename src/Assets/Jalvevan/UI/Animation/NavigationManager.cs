@@ -5,7 +5,6 @@ using Prime31;
 using Prime31.MessageKit;
 using Jalvevan;
 using Assets.Jalvevan.Util;
-using Jalvevan.UI.Animation;
 
 namespace Assets.Jalvevan.UI.Animation
 {

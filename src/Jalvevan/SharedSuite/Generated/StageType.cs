@@ -1,0 +1,9 @@
+namespace Jalvevan.SharedSuite.Generated {
+
+public enum StageType {
+  StageTypeLatency,
+  StageTypeDownload,
+  StageTypeUpload
+}
+
+}

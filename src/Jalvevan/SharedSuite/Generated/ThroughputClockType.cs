@@ -1,0 +1,8 @@
+namespace Jalvevan.SharedSuite.Generated {
+
+public enum ThroughputClockType {
+  ThroughputMonotonicClock,
+  ThroughputSystemClock
+}
+
+}

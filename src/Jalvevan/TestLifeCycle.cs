@@ -1,0 +1,6 @@
+namespace Jalvevan {
+	public interface TestLifeCycle {
+		void AppSuspended ();
+		bool IsTestInProgress ();
+	}
+}
