@@ -75,7 +75,7 @@ public static class ObjectExtension  {
                     }
                     object value = field == null ? property.GetValue(o, null) : field.GetValue(o);
 
-                    if (type.GetType().IsValueType || type.GetType().IsPrimitive
+                    if (type.IsValueType || type.IsPrimitive
                         || type == typeof(string) || type == typeof(int)|| type == typeof(double)|| type == typeof(float)|| type == typeof(long))
                     {
                         // A null simple value is written as the text "null", not as a JSON null.

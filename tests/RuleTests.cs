@@ -54,6 +54,8 @@ public class RuleTests
 		Assert.Equal(JsonValueKind.Null, JsonDocument.Parse(servers.AsJSON(2).ToString()).RootElement.GetProperty("server")[0].ValueKind);
 		var server = JsonDocument.Parse(servers.AsJSON(3).ToString()).RootElement.GetProperty("server")[0];
 		Assert.Equal(("127.0.0.1:1", "null"), (server.GetProperty("host").GetString(), server.GetProperty("name").GetString()));
+		var at = new Jalvevan.Store.DataModel.GPSLocation { locationSrc = Jalvevan.Store.DataModel.GPSLocation.LocationSrc.TEST_CONFIGURATION_GEO_LOOKUP };
+		Assert.Equal("TEST_CONFIGURATION_GEO_LOOKUP", JsonDocument.Parse(at.AsJSON(1).ToString()).RootElement.GetProperty("locationSrc").GetString());
 	}
 }
 
