@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text.Json;
 using System.Threading;
@@ -29,8 +26,7 @@ public class PlayerCollection : ICollectionFixture<World> { }
 // setters), the program's upload handler, and the analytics events.
 public sealed class World : IDisposable, AnalyticsTracker
 {
-	readonly Process server;
-	readonly List<string> lines = new List<string>();
+	public readonly Proc StubServer = new Proc("StubServer.dll", "--port 0");
 	public readonly List<string> Events = new List<string>();
 	public readonly string Upload;
 	public readonly JSONResultPersistenceManager Store;
@@ -41,10 +37,8 @@ public sealed class World : IDisposable, AnalyticsTracker
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("rules").FullName);
 		Player.Init();
 		AnalyticsFactory.Tracker = this;
-		server = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "StubServer.dll")}\" --port 0") { RedirectStandardOutput = true });
-		new Thread(() => { for (string l; (l = server.StandardOutput.ReadLine()) != null;) lock (lines) lines.Add(l); }) { IsBackground = true }.Start();
-		Until(() => Line("ready") != null);
-		Upload = Line("config ").Split(' ')[1].Replace("api/windows/config.php", "upload");
+		StubServer.Wait("^ready$");
+		Upload = StubServer.Wait("^config ").Split(' ')[1].Replace("api/windows/config.php", "upload");
 		var db = new SQLiteConnection(Path.Combine(Application.persistentDataPath, "rules.db"));
 		db.CreateTable<JalvevanResult>();
 		db.CreateTable<JSONResult>();
@@ -55,14 +49,6 @@ public sealed class World : IDisposable, AnalyticsTracker
 	}
 
 	static void Register(string setter, object manager) => typeof(GlobalTestConfiguration).GetMethod(setter, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(GlobalTestConfiguration.Instance, new[] { manager });
-
-	public int Mark { get { lock (lines) return lines.Count; } }
-
-	public string Line(string prefix, int from = 0)
-	{
-		lock (lines)
-			return lines.Skip(from).FirstOrDefault(l => l.StartsWith(prefix));
-	}
 
 	// Settings for a test, with an empty store to upload from.
 	public void Configure(string endpoint, params settingsServersServer[] servers)
@@ -76,9 +62,7 @@ public sealed class World : IDisposable, AnalyticsTracker
 	// A speed-test server of the stub server by id; "0" is a port where nothing listens.
 	public settingsServersServer Server(string id)
 	{
-		using var closed = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-		closed.Bind(new IPEndPoint(IPAddress.Loopback, 0));
-		return new settingsServersServer { id = id, name = "Server " + id, sponsor = "Sponsor " + id, host = id == "0" ? closed.LocalEndPoint.ToString() : Line($"speedtest {id} ").Split(' ')[2] };
+		return new settingsServersServer { id = id, name = "Server " + id, sponsor = "Sponsor " + id, host = id == "0" ? "127.0.0.1:" + Run.FreePort() : StubServer.Wait($"^speedtest {id} ").Split(' ')[2] };
 	}
 
 	public static T Child<T>(GameObject parent, string name) where T : Component
@@ -98,7 +82,7 @@ public sealed class World : IDisposable, AnalyticsTracker
 		}
 	}
 
-	public void Dispose() => server.Kill();
+	public void Dispose() => StubServer.Dispose();
 
 	public void addAttribute(string name, string value) { }
 	public void addEvent(string name) { lock (Events) Events.Add(name); }
@@ -127,11 +111,11 @@ public class SuiteRuleTests
 		var uploaded = new List<string>();
 		Action<JSONResult> taken = r => uploaded.Add(r.Guid);
 		MessageKit<JSONResult>.addObserver(Message.UPLOAD_RESULT, taken);
-		int mark = w.Mark;
+		int mark = w.StubServer.Mark;
 		w.Uploader.UploadFromLocalStore(ResultUploadHandler.MAX_UPLOAD_RESULTS);
-		World.Until(() => w.Store.LoadResults(10).Count == 0 && w.Line("upload ", mark) != null);
+		World.Until(() => w.Store.LoadResults(10).Count == 0 && w.StubServer.Count("^upload ", mark) > 0);
 		MessageKit<JSONResult>.removeObserver(Message.UPLOAD_RESULT, taken);
-		var sent = JsonDocument.Parse(w.Line("upload ok ", mark)[10..]).RootElement.EnumerateArray().Select(e => JsonSerializer.Serialize(e));
+		var sent = JsonDocument.Parse(w.StubServer.Wait("^upload ok ", mark)[10..]).RootElement.EnumerateArray().Select(e => JsonSerializer.Serialize(e));
 		Assert.Equal(new[] {
 			"{'guid':'a','latency':{'error':{'exception':{'code':2}}}}",
 			"{'guid':'b','latency':{'ms':1},'download':{'error':{'exception':{'code':2}}}}",

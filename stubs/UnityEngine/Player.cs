@@ -63,6 +63,8 @@ namespace UnityEngine
 		{
 			lock (sync)
 			{
+				if (internalLibrary != IntPtr.Zero)
+					return internalLibrary;
 				foreach (var f in Directory.GetFiles(AppContext.BaseDirectory).OrderBy(f => f))
 				{
 					var n = Path.GetFileName(f);
