@@ -205,6 +205,12 @@ public class JobTests
 		r.Show(@"ServerName \(1\.00\): Tessaly Fibre");
 		r.Go("ServerName");
 		r.Show(s => Column(s, "ServerList", 0).SequenceEqual(new[] { "icon", "icon", "icon_filled" }));
+		// The remembered favourite is matched by id, so one click unstars it.
+		int mark = r.App.Mark;
+		r.Click("ServerList", 0, 3);
+		r.Show(s => Column(s, "ServerList", 0).All(i => i == "icon"));
+		Assert.Equal((1, 0), (r.App.Count("^GA event app unsetPreferredServer .*serverId=103", mark), r.App.Count("^GA event app setPreferredServer ", mark)));
+		r.Click("ServerList", 0, 3);
 		r.Go("AutoSelect");
 		r.Show(s => Text(s, "ServerName")?.StartsWith("Marrowby Telecom") == true && Text(s, "AutoSelect") == null);
 		r.Quit();

@@ -109,7 +109,7 @@ namespace Jalvevan.UI.ServerSelection
 
             // Clicking a server that is not the favourite makes it the favourite; clicking the
             // favourite again unsets it.
-            if (!selected.Equals(GlobalTestConfiguration.Instance.GetFavoriteServer()))
+            if (!selected.id.Equals(GlobalTestConfiguration.Instance.GetFavoriteServer()?.id))
             {
                 AnalyticsFactory.Tracker.addAttribute("serverSelectMethod", "Preferred");
                 AnalyticsFactory.Tracker.addEvent("unsetPreferredServer", new Dictionary<string, string>() { { "serverId", GlobalTestConfiguration.Instance.GetFavoriteServer() != null ? GlobalTestConfiguration.Instance.GetFavoriteServer().id : string.Empty } });
