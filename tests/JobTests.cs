@@ -67,7 +67,8 @@ public class JobTests
 		r.App.Wait("^GA event app completeTest ");
 		r.ClickWhenReady("GaugeShareButton");
 		Assert.Contains("Server: Marrowby (Marrowby Telecom)", Uri.UnescapeDataString(r.App.Wait("^OpenURL mailto:")));
-		var shown = r.Show(@"UploadValue \(1\.00\): \d");
+		// The server name is a link again once the test has ended.
+		var shown = r.Show(s => s.Any(l => Regex.IsMatch(l, @"UploadValue \(1\.00\): \d")) && Text(s, "ServerName") == "Marrowby Telecom<sprite index=0>");
 		r.Quit();
 		var saved = Assert.Single(r.Table<JalvevanResult>());
 		Assert.Equal(("Marrowby", "Marrowby Telecom"), (saved.ServerName, saved.Sponsor));
@@ -85,12 +86,14 @@ public class JobTests
 		r.Ready();
 		int mark = r.App.Mark, served = r.Server.Mark;
 		r.Click("Go");
-		r.Show(s => Text(s, "SpeedUnit") == "Mbps" && N(Text(s, "SpeedNumbers")) > 0);
+		Assert.Equal("Marrowby Telecom", Text(r.Show(s => Text(s, "SpeedUnit") == "Mbps" && N(Text(s, "SpeedNumbers")) > 0), "ServerName"));
+		// The server-name link ignores clicks while the test runs, so the gauge stays.
+		r.Click("ServerName");
 		r.ClickWhenReady("GaugeBackButton");
 		r.App.Wait("^GA event app cancelTest", mark);
 		// The download, 8 s or some GB, ends at once.
 		r.Server.Wait(@"^tcp \d+ download \d+$", served, 1.5);
-		r.Show(s => s.Contains("text [Pages] GoText (1.00): GO") && Text(s, "PingValue") == "...");
+		r.Show(s => s.Contains("text [Pages] GoText (1.00): GO") && Text(s, "PingValue") == "..." && Text(s, "ServerName") == "Marrowby Telecom<sprite index=0>");
 		mark = r.App.Mark;
 		Assert.Equal("click Go", r.Click("Go"));
 		r.App.Wait("^GA event app beginTest ", mark);

@@ -37,7 +37,7 @@ namespace Jalvevan
     public enum MessageType
     {
         SHARE = ShareEvent.SHARE_RESULT,
-        CLICKABLE = 80,
-        UNCLICKABLE = 81
+        CLICKABLE = AnimEvent.ANIM_GAUGE_END,
+        UNCLICKABLE = AnimEvent.ANIM_GO_START
     }
 }
