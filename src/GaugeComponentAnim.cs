@@ -66,6 +66,8 @@ public class GaugeComponentAnim : MonoBehaviour
 			Prime31.MessageKit.MessageKit.removeObserver(5, gaugeEnd);
 			Prime31.MessageKit.MessageKit.post(5);
 			NavigationManager.ShowErrorDialog();
+			// The config's arrival dismisses the dialog, so it is fetched again.
+			Prime31.MessageKit.MessageKit.post((int)Jalvevan.Constants.NotificationType.RELOAD_CONFIG);
 		}
 	}
 
@@ -117,5 +119,6 @@ public class GaugeComponentAnim : MonoBehaviour
 		Prime31.MessageKit.MessageKit.removeObserver(1, moveDownOnStart);
 		Prime31.MessageKit.MessageKit.removeObserver(5, gaugeEnd);
 		Prime31.MessageKit.MessageKit.removeObserver(7, scaleUp);
+		Prime31.MessageKit.MessageKit<TestRunner>.removeObserver(10, addHandlers);
 	}
 }

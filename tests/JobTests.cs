@@ -280,15 +280,23 @@ public class JobTests
 		using var r = new Run(port);
 		var s = r.Show("ErrorTitle");
 		Assert.Equal(("Connection Error", "Unable to reach the server. Retrying...", null), (Text(s, "ErrorTitle"), Text(s, "ErrorBody"), Text(s, "GoText")));
-		r.StartServer("--refuse 101", port);
+		r.StartServer("--refuse 101 --eu-days 30", port);
+		r.Show("DialogTitle");
+		r.Click("Dialog(Clone)");
 		r.Show(s => Text(s, "ErrorTitle") == null && Text(s, "ServerName")?.StartsWith("Marrowby Telecom") == true);
 		r.Go("ServerName");
 		r.Show(s => Rows(s, "ServerList").Length == 3);
 		r.Go("ServerList", 1, 1);
 		r.Show(@"ServerName \(1\.00\): Quillon Networks");
+		int served = r.Server.Mark;
 		r.Click("Go");
 		r.App.Wait("^GA event app failTest ");
-		r.Show(s => Text(s, "ErrorTitle") == "Connection Error" && Text(s, "GoText") == null);
+		// The failed test fetches the config again, whose arrival dismisses the dialog; a new test then completes.
+		r.Server.Wait("^GET /api/windows/config", served);
+		r.Show(s => Text(s, "ErrorTitle") == null && Text(s, "GoText") == "GO" && Text(s, "ServerName")?.StartsWith("Marrowby Telecom") == true);
+		r.Click("Go");
+		r.App.Wait("^GA event app completeTest ");
+		Assert.Equal(1, r.Server.Count("^GET /api/windows/config", served));
 	}
 
 	[Fact]
@@ -336,7 +344,7 @@ public class JobTests
 	}
 }
 
-// Job 17 runs in this process, as nothing on the console asks for a config refresh. The program's assemblies are
+// Job 17 runs in this process, as the four-hour refresh cannot be waited for on the console. The program's assemblies are
 // loaded into a context of their own, so that its statics stay apart from those the rule tests use.
 [Collection("player")]
 public class ConfigRefreshJobTest
