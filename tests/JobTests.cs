@@ -293,7 +293,8 @@ public class JobTests
 		r.App.Wait("^GA event app failTest ");
 		// The failed test fetches the config again, whose arrival dismisses the dialog; a new test then completes.
 		r.Server.Wait("^GET /api/windows/config", served);
-		r.Show(s => Text(s, "ErrorTitle") == null && Text(s, "GoText") == "GO" && Text(s, "ServerName")?.StartsWith("Marrowby Telecom") == true);
+		// The old gauge shows until its fade ends; the new one's GO is opaque.
+		r.Show(s => Text(s, "ErrorTitle") == null && s.Contains("text [Pages] GoText (1.00): GO") && Text(s, "ServerName")?.StartsWith("Marrowby Telecom") == true);
 		r.Click("Go");
 		r.App.Wait("^GA event app completeTest ");
 		Assert.Equal(1, r.Server.Count("^GET /api/windows/config", served));
