@@ -63,7 +63,14 @@ public sealed class Proc : IDisposable
 
 	public void Send(string command) => p.StandardInput.WriteLine(command);
 
-	public bool Exit(int ms) => p.WaitForExit(ms);
+	// True once the process has ended and its output has been read to the end.
+	public bool Exit(int ms)
+	{
+		if (!p.WaitForExit(ms))
+			return false;
+		p.WaitForExit();
+		return true;
+	}
 
 	public void Dispose()
 	{
