@@ -138,7 +138,7 @@ public static class ObjectExtension  {
                 continue;
             }
 
-            if ((destinationProperty.GetSetMethod().Attributes & MethodAttributes.Static) != 0)
+            if ((destinationProperty.GetSetMethod(true).Attributes & MethodAttributes.Static) != 0)
             {
                 continue;
             }

@@ -31,7 +31,8 @@ public class JobTests
 	public void Job01_LaunchOpensTheStoreFetchesTheConfigAndKeepsTheUser()
 	{
 		using var r = new Run();
-		r.Server.Wait(@"^GET /api/windows/config\.php\?\S*app_version");
+		// Each device and app detail is a parameter of its own.
+		r.Server.Wait(@"^GET /api/windows/config\.php\?(\w+=[^&=\s]*&)+app_version=\d+(\.\d+){3}$");
 		r.App.Wait("^Loaded server config$");
 		r.App.Wait("^GA session start$");
 		r.App.Wait("^GA event app openApp sessionId=");
@@ -102,16 +103,21 @@ public class JobTests
 	[Fact]
 	public void Job05_UploadSendsTheResultAndDropsAnUnreadableOneAfterItsRetries()
 	{
-		using var r = new Run("", new JSONResult { Guid = "unreadable", App = "[", AppVersion = "2.1.0.0", DeviceId = "device" });
+		using var r = new Run("", new JSONResult { Guid = "unreadable", App = "[", AppVersion = "2.1.0.0", DeviceId = "device", NumFailures = 2 });
 		r.Ready();
 		r.Click("Go");
 		var sent = JsonDocument.Parse(r.Server.Wait("^upload ok ")[10..]).RootElement;
 		r.App.Wait("^GA event app uploadTest ");
+		// A failed result is tried again with the next successful upload, not at once.
+		r.Server.Wait("^upload bad ");
+		r.Show(s => s.Contains("text [Pages] GoText (1.00): GO"));
+		Assert.Equal((1, 3), (r.Server.Count("^upload bad "), Assert.Single(r.Table<JSONResult>()).NumFailures));
+		r.Click("Go");
 		r.App.Wait("^GA event app failUploadTest ");
 		r.Quit();
-		Assert.Equal(4, r.Server.Count("^upload bad "));
+		Assert.Equal(2, r.Server.Count("^upload bad "));
 		Assert.Empty(r.Table<JSONResult>());
-		var saved = Assert.Single(r.Table<JalvevanResult>());
+		var saved = r.Table<JalvevanResult>().MinBy(j => j.Id);
 		Assert.Equal((saved.Guid, saved.Download, saved.Upload), (sent.GetProperty("guid").GetString(), sent.GetProperty("download").GetInt64(), sent.GetProperty("upload").GetInt64()));
 	}
 

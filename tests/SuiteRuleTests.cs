@@ -125,7 +125,7 @@ public class SuiteRuleTests
 	}
 
 	[Fact]
-	public void FailingUploadIsKeptWithItsFailuresCountedThenDroppedAfterTheFourth()
+	public void FailingUploadIsKeptWithOneFailureCountedAnUploadThenDroppedAfterTheFourth()
 	{
 		w.Configure("http://" + w.Server("0").host + "/upload");
 		var ex = "\"" + new string('x', 300) + "\"";
@@ -134,16 +134,17 @@ public class SuiteRuleTests
 		Action<string> failed = posted.Add;
 		MessageKit<string>.addObserver(Message.RESULT_EXCEPTION, failed);
 		var failures = new List<int>();
-		w.Uploader.UploadFromLocalStore(ResultUploadHandler.MAX_UPLOAD_RESULTS);
-		World.Until(() =>
+		for (int tries = 1; tries <= 4; tries++)
 		{
-			var rows = w.Store.LoadResults(10);
-			if (rows.Count > 0 && !failures.Contains(rows[0].NumFailures))
-				failures.Add(rows[0].NumFailures);
-			return rows.Count == 0;
-		});
+			w.Uploader.UploadFromLocalStore(ResultUploadHandler.MAX_UPLOAD_RESULTS);
+			World.Until(() => w.Store.LoadResults(10).FirstOrDefault()?.NumFailures != tries - 1);
+			// No retry follows at once.
+			var settled = DateTime.Now.AddSeconds(0.3);
+			World.Until(() => DateTime.Now > settled);
+			failures.Add(w.Store.LoadResults(10).FirstOrDefault()?.NumFailures ?? -1);
+		}
 		MessageKit<string>.removeObserver(Message.RESULT_EXCEPTION, failed);
-		Assert.Equal(new[] { 0, 1, 2, 3 }, failures);
+		Assert.Equal(new[] { 1, 2, 3, -1 }, failures);
 		Assert.Equal(new[] { ex[..256] + " ..." }, posted);
 	}
 

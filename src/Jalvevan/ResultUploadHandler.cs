@@ -106,15 +106,15 @@ namespace Jalvevan {
 					removeFromStore (current);
 					MessageKit<JSONResult>.post(Message.UPLOAD_RESULT, current);
 				}
+
+				// Each successful upload loads the next batch, so uploads keep chaining until the
+				// store returns no results. Failed results wait there for a later successful upload.
+				UploadFromLocalStore (MAX_UPLOAD_RESULTS);
 			} else {
 				foreach (JSONResult current in models) {
 					updateStoreErrorCount (current);
 				}
 			}
-
-			// Each finished upload loads the next batch, so uploads keep chaining until the store
-			// returns no results.
-			UploadFromLocalStore (MAX_UPLOAD_RESULTS);
 		}
 
 		private void encodeAndUpload (string jsonString, string appVersion, string deviceId, List<JSONResult> models) {

@@ -165,10 +165,10 @@ namespace Jalvevan.Server.Config {
                 // assigning it replaces the whole query.
                 var newQuery = String.Empty;
                 foreach (var key in queries.Keys) {
-                    newQuery += HttpUtility.UrlEncode(String.Format("{0}={1}&", key, queries[(string)key]));
+                    newQuery += String.Format("{0}={1}&", HttpUtility.UrlEncode((string)key), HttpUtility.UrlEncode(queries[(string)key]));
                 }
                 // app_version goes last, so it carries no trailing separator.
-                newQuery += HttpUtility.UrlEncode(String.Format("{0}={1}", "app_version", AppVersion.VERSION));
+                newQuery += String.Format("{0}={1}", "app_version", HttpUtility.UrlEncode(AppVersion.VERSION));
 
                 // The query is assigned only after every value is read. An exception before this
                 // point leaves DEFAULT_URL unchanged.

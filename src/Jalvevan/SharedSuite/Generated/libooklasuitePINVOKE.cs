@@ -14,12 +14,13 @@ class libooklasuitePINVOKE {
     public delegate void SWIGExceptionDelegate(Exception message);
 
     /// <summary>
-    /// A second error while one is pending is wrapped with the first as inner, so neither is lost.
+    /// A second error while one is pending is queued as a wrapper that carries its message and the
+    /// first as inner, so neither is lost.
     /// </summary>
     static void SetPendingException(Exception e) {
       Exception existingPendingException = SWIGPendingException.Retrieve();
       if (existingPendingException != null) {
-        SWIGPendingException.Set(new System.ApplicationException("Multiple exceptions in jalvevan cpp", existingPendingException));
+        e = new System.ApplicationException("Multiple exceptions in jalvevan cpp: " + e.Message, existingPendingException);
       }
       SWIGPendingException.Set(e);
     }

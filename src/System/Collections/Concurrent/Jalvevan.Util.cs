@@ -51,8 +51,11 @@ namespace System.Collections.Concurrent
                 rwl.EnterWriteLock();
                 try
                 {
-                    // A duplicate key makes Dictionary.Add throw ArgumentException, which is not
-                    // turned into a false return.
+                    // A duplicate key is refused with false, as ConcurrentDictionary.TryAdd does.
+                    if (internalDict.ContainsKey(key))
+                    {
+                        return false;
+                    }
                     internalDict.Add(key, value);
                     return true;
                 }
@@ -71,13 +74,12 @@ namespace System.Collections.Concurrent
 
         public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator()
         {
+            // The write lock is held across every yield until enumeration ends or the
+            // enumerator is disposed, so adds and reads from other threads wait that long. It is
+            // taken before the try, so a failed enter does not release a lock it never held.
+            rwl.EnterWriteLock();
             try
             {
-
-                // The write lock is held across every yield until enumeration ends or the
-                // enumerator is disposed, so adds and reads from other threads wait that long.
-                rwl.EnterWriteLock();
-
                 foreach (var key in internalDict.Keys)
                 {
                     yield return new KeyValuePair<TKey, TValue>(key, internalDict[key]);
