@@ -12,8 +12,6 @@ public class AppVersion : MonoBehaviour
     void Start()
     {
         VersionTextMesh.text = "v" + VERSION + UPDATE_TEXT;
-        // The analytics attribute gets the full display text, Update link markup included, not
-        // only VERSION.
-        Jalvevan.Analytics.AnalyticsFactory.Tracker.addAttribute("versionName", VersionTextMesh.text);
+        Jalvevan.Analytics.AnalyticsFactory.Tracker.addAttribute("versionName", VERSION);
     }
 }

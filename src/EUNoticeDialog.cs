@@ -13,6 +13,11 @@ public class EUNoticeDialog : MonoBehaviour
         GlobalTestConfiguration.Instance.SettingsConfigChanged += onConfigRetrieved;
     }
 
+    void OnDestroy()
+    {
+        GlobalTestConfiguration.Instance.SettingsConfigChanged -= onConfigRetrieved;
+    }
+
     private void onConfigRetrieved(settingsConfig config)
     {
         bool showEUBanner = false;

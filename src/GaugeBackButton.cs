@@ -17,8 +17,13 @@ public class GaugeBackButton : ButtonBase, IPointerClickHandler, IEventSystemHan
 
 	private void Awake()
 	{
-		// This subscribes in Awake, not OnEnable, and is never removed.
+		// This subscribes in Awake, not OnEnable, and is removed in OnDestroy.
 		Prime31.MessageKit.MessageKit<TestRunner>.addObserver(10, addHandlers);
+	}
+
+	private void OnDestroy()
+	{
+		Prime31.MessageKit.MessageKit<TestRunner>.removeObserver(10, addHandlers);
 	}
 
 	private void addHandlers(TestRunner runner)

@@ -18,6 +18,11 @@ public class ServerMessageDialog : MonoBehaviour {
         GlobalTestConfiguration.Instance.SettingsClientChanged += onClientRetrieved;
     }
 
+    void OnDestroy()
+    {
+        GlobalTestConfiguration.Instance.SettingsClientChanged -= onClientRetrieved;
+    }
+
 
     private void onClientRetrieved(settingsClient config)
     {

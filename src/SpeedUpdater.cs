@@ -124,10 +124,11 @@ public class SpeedUpdater : MonoBehaviour
 			}
 			stageTypeAnimated = stageType;
 		}
-		// Runs while finishedStage stays true, so a new repeating task may be started each frame
-		// until one reaches zero.
+		// One repeating task winds the value down; the flag is cleared as it starts, so no second
+		// one starts on the next frame.
 		if (finishedStage)
 		{
+			this.finishedStage = false;
 			ActionTask.every(0.2f, null, act =>
 			{
 				this.lastValue = Jalvevan.Util.Gauge.DecreaseFloat(lastValue);

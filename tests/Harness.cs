@@ -202,10 +202,10 @@ public sealed class Run : IDisposable
 		return port;
 	}
 
-	// A stored result as a finished test leaves it, days before now.
+	// A stored result as a finished test leaves it, days before 3 pm on 28 November 2026 (days of the month above 12).
 	public static JalvevanResult Result(double daysAgo, long pingMs, double downMbps, double upMbps, float loss = 0) => new JalvevanResult
 	{
-		Guid = Guid.NewGuid().ToString(), StartedDate = DateTime.Now.AddDays(-daysAgo), Latency = pingMs * 1000, Download = (long)(downMbps * 125000),
+		Guid = Guid.NewGuid().ToString(), StartedDate = new DateTime(2026, 11, 28, 15, 0, 0).AddDays(-daysAgo), Latency = pingMs * 1000, Download = (long)(downMbps * 125000),
 		Upload = (long)(upMbps * 125000), DownloadMB = 12.5f, UploadMB = 4.5f, JitterMS = 1.25f, PacketlossPercentage = loss, ServerName = "Tessaly",
 		Sponsor = "Tessaly Fibre", ClientName = "Hollowmere Broadband", connectionType = NetworkConnectionType.ConnectionType.Ethernet,
 		Latitude = 46.9, Longitude = 7.4, PreDeviceIp = "10.0.0.2", PublicIp = "203.0.113.9"

@@ -124,15 +124,18 @@ public class JobTests
 	[Fact]
 	public void Job06_ResultsListShowsTheNewestInItsHeaderAndSortsByColumn()
 	{
-		using var r = new Run("", Result(2, 30, 50, 10), Result(1, 12, 80.5, 20.25), Result(3, 20, 65, 15));
+		using var r = new Run("", Result(2, 30, 50, 10), Result(1, 12, 80.5, 20.25), Result(3, 20, 9.5, 15));
+		// A day-first locale reads the rows' month-first dates back for the sort.
+		r.Quit();
+		r.Launch(("LC_ALL", "en_GB.UTF-8"));
 		r.Go("ResultButton");
 		var s = r.Show(s => Rows(s, "ResultList").Length == 3 && Text(s, "ResultsUploadValue") == "20.25");
 		Assert.Equal(new[] { "12", "30", "20" }, Column(s, "ResultList", 2));
 		Assert.Equal(("12", "80.50"), (Text(s, "ResultsPingValue"), Text(s, "ResultsDownloadValue")));
 		r.Click("ResultList", 3, 0);
-		Assert.Equal(new[] { "50.00", "65.00", "80.50" }, Column(r.Show(_ => true), "ResultList", 3));
+		Assert.Equal(new[] { "9.50", "50.00", "80.50" }, Column(r.Show(_ => true), "ResultList", 3));
 		r.Click("ResultList", 3, 0);
-		Assert.Equal(new[] { "80.50", "65.00", "50.00" }, Column(r.Show(_ => true), "ResultList", 3));
+		Assert.Equal(new[] { "80.50", "50.00", "9.50" }, Column(r.Show(_ => true), "ResultList", 3));
 	}
 
 	[Fact]
@@ -187,10 +190,13 @@ public class JobTests
 	{
 		JalvevanResult a = Result(2, 30, 50, 10), b = Result(1, 12, 80.5, 20.25);
 		using var r = new Run("", a, b);
+		// A locale with a decimal comma still writes the figures with a point.
+		r.Quit();
+		r.Launch(("LC_ALL", "en_DE.UTF-8"));
 		r.Go("ResultButton");
 		Assert.Equal("click ExportCsv", r.Click("ExportCsv"));
 		r.Quit();
-		string Line(JalvevanResult x, string figures) => $"{x.Guid},{x.StartedDate:MMM/dd/yyyy H:mm},{figures},Ethernet,Tessaly,46.9,7.4,10.0.0.2,203.0.113.9";
+		string Line(JalvevanResult x, string figures) => $"{x.Guid},{x.StartedDate.ToString("MMM/dd/yyyy H:mm", new CultureInfo("en-DE"))},{figures},Ethernet,Tessaly,46.9,7.4,10.0.0.2,203.0.113.9";
 		Assert.Equal(new[] { "ID,Date,Latency,Download,Upload,Connection Type,Server Name,Latitude,Longitude,Internal IP,External IP", Line(b, "12,80.5,20.25"), Line(a, "30,50,10") },
 			File.ReadAllLines(Path.Combine(r.Dir, "My Jalvevan Results.csv")));
 	}

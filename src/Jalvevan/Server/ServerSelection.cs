@@ -56,6 +56,7 @@ namespace Jalvevan.Server
         private bool newConfigAvailable = true;
 
         private ServerLatencyMeasurer serverMeasurer;
+        private ActionTask networkIconTask;
         private settingsServersServer selectedServer;
         private settingsServers servers;
         private settingsClient client;
@@ -96,7 +97,7 @@ namespace Jalvevan.Server
 
             // Polls the connection type every 30 seconds; skipped until a server is selected so
             // the icon never appears before the server text.
-            ActionTask.every(30f, null, delegate (ActionTask act)
+            networkIconTask = ActionTask.every(30f, null, delegate (ActionTask act)
             {
                 if (selectedServer != null)
                 {
@@ -411,6 +412,8 @@ namespace Jalvevan.Server
             // Must mirror the subscriptions in Awake, or the singleton keeps calling into a
             // destroyed object.
             MessageKit.removeObserver(15, resetAutoSelection);
+            Assets.Jalvevan.UI.Animation.NavigationManager.RemoveTransitionCallback(onTransition);
+            networkIconTask.stop();
         }
         #endregion
 

@@ -10,10 +10,18 @@ namespace Jalvevan.Server
 		public float MovementDelta = 4f;
 		public float MovementDurationSeconds = 0.3f;
 
-		private void OnEnable()
+		// Registered once for the object's life, so a page hidden and shown again does not add the
+		// handlers twice, and a destroyed picker is not moved.
+		private void Awake()
 		{
 			Prime31.MessageKit.MessageKit.addObserver(1, goDown);
 			Prime31.MessageKit.MessageKit.addObserver(5, goUp);
+		}
+
+		private void OnDestroy()
+		{
+			Prime31.MessageKit.MessageKit.removeObserver(1, goDown);
+			Prime31.MessageKit.MessageKit.removeObserver(5, goUp);
 		}
 
 		private void goDown()

@@ -15,6 +15,11 @@ namespace Assets.Jalvevan.Standalone
             MessageKit.addObserver(ShareEvent.SHARE_CSV_RESULTS, onShareCSV);
         }
 
+        void OnDestroy()
+        {
+            MessageKit.removeObserver(ShareEvent.SHARE_CSV_RESULTS, onShareCSV);
+        }
+
         void onShareCSV()
         {
             var extensions = new[] {
@@ -53,7 +58,9 @@ namespace Assets.Jalvevan.Standalone
             System.Collections.IEnumerable results = pm.LoadResults(int.MaxValue);
             foreach (JalvevanResult result in results)
             {
-                csv.AppendFormat("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}\n",result.Guid, 
+                // Figures are written with a decimal point in every locale, so no comma splits a
+                // column.
+                csv.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}\n",result.Guid, 
                                                                             result.StartedDate.ToString("MMM/dd/yyyy H:mm"),
                                                                             result.LatencyMS,
                                                                             result.DownloadMbps,

@@ -5,6 +5,7 @@ using Jalvevan.Store.DataModel;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Assets.Jalvevan.UI.Animation;
@@ -48,6 +49,12 @@ namespace Jalvevan.UI.ServerSelection
                 ListView.SuspendLayout();
             }
         }
+
+		void OnDestroy()
+		{
+			NavigationManager.RemoveTransitionCallback(onTransition);
+			Prime31.MessageKit.MessageKit.removeObserver(Jalvevan.Events.RELOAD_SERVER_LIST_ITEMS, resetFavorite);
+		}
 
 		void Start()
         {
@@ -169,12 +176,12 @@ namespace Jalvevan.UI.ServerSelection
             GPSLocation myLoc = GlobalTestConfiguration.Instance.Location;
 
             // Without a known location, falls back to the lat and lon from the server config
-            // client, parsed with the current culture.
+            // client, parsed with the invariant culture the config is written in.
             if (myLoc == null)
             {
                 myLoc = new GPSLocation();
-                myLoc.latitude = double.Parse(GlobalTestConfiguration.Instance.GetServerConfigClient().lat);
-                myLoc.longitude = double.Parse(GlobalTestConfiguration.Instance.GetServerConfigClient().lon);
+                myLoc.latitude = double.Parse(GlobalTestConfiguration.Instance.GetServerConfigClient().lat, CultureInfo.InvariantCulture);
+                myLoc.longitude = double.Parse(GlobalTestConfiguration.Instance.GetServerConfigClient().lon, CultureInfo.InvariantCulture);
                 myLoc.timezone_id = TimeZone.CurrentTimeZone.StandardName;
                 myLoc.timezone_offset = (int)TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).TotalSeconds;
             }

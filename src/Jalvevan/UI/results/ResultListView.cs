@@ -18,6 +18,7 @@ namespace jalvevan.ui.results
 		private const string WIFI = "wifi";
 		private const string ETHERNET = "ethernet";
 		private const string CELLULAR = "cellular";
+		private const string DATE_FORMAT = "MM.dd.yy\nhh:mm tt";
 
 		private EndgameResultList.ImageList imageList;
 
@@ -129,8 +130,10 @@ namespace jalvevan.ui.results
 			// so completely reload the results from the database
 			if (MaxResults < int.MaxValue) 
 			{
-				// Update sees this flag and starts a fresh load on the next frame.
+				// Update sees this flag and starts a fresh load on the next frame, which queues the
+				// results again.
 				reloadResults = true;
+				results.Clear();
 				ListView.Items.Clear();
 			}
 
@@ -248,8 +251,8 @@ namespace jalvevan.ui.results
 					}
 
 					// The list shows the date and time on two lines; the comparer reads this text
-					// back with DateTime.Parse when sorting column 0.
-					string dateString = result.StartedDate.ToString("MM.dd.yy\nhh:mm tt");
+					// back with the same format when sorting column 0.
+					string dateString = result.StartedDate.ToString(DATE_FORMAT);
 					NoResultsText.enabled = false;
 
 					// Any connection type not listed below is shown with the ethernet icon.
@@ -273,10 +276,11 @@ namespace jalvevan.ui.results
 
 					AddListViewItem(result.Id.ToString(), type, dateString, result.LatencyMS.ToString("0"), result.DownloadMbps.ToString("0.00"), result.UploadMbps.ToString("0.00"));
 
-					// Remove last one if we exceed max results
+					// Remove last one, the oldest once sorted newest first, if we exceed max results
 					if (ListView.Items.Count - 1 == MaxResults)
 					{
-						ListView.Items.RemoveAt(0);
+						ListView.Items.Sort(new ListViewItemComparer(0, false));
+						ListView.Items.RemoveAt(ListView.Items.Count - 1);
 					}
 				}
 
@@ -388,8 +392,8 @@ namespace jalvevan.ui.results
 		}
 
 		/// <summary>
-		/// Compares rows by the text of one column; column 0 is parsed as a date and the others are
-		/// compared as strings, so numbers are ordered as text.
+		/// Compares rows by the text of one column; column 0 is parsed as a date, numbers by their
+		/// value and any other text as strings.
 		/// </summary>
 		private class ListViewItemComparer : IComparer
 		{
@@ -424,7 +428,12 @@ namespace jalvevan.ui.results
 			{
 				if (columnIndex == 0)
 				{
-					return DateTime.Parse(a.Text).CompareTo(DateTime.Parse(b.Text));
+					return DateTime.ParseExact(a.Text, DATE_FORMAT, null).CompareTo(DateTime.ParseExact(b.Text, DATE_FORMAT, null));
+				}
+				double x, y;
+				if (double.TryParse(a.Text, out x) && double.TryParse(b.Text, out y))
+				{
+					return x.CompareTo(y);
 				}
 				return String.Compare(a.Text, b.Text);
 			}
