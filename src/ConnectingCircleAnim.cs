@@ -25,7 +25,7 @@ public class ConnectingCircleAnim : MonoBehaviour
 
 	private void OnEnable()
 	{
-		MessageKit.addObserver(2, animRotateCircles);
+		MessageKit.addObserver(AnimEvent.ANIM_GO_END, animRotateCircles);
 	}
 
 	private void Start()
@@ -78,7 +78,7 @@ public class ConnectingCircleAnim : MonoBehaviour
 		// This keeps the ring turning while the cross-fade runs. Message 3 starts the text
 		// fade-out and the gauge move-down.
 		newRotation(-1f * CircleInitialRotationDegrees).start();
-		MessageKit.post(3);
+		MessageKit.post(AnimEvent.ANIM_CONNECTING_END);
 		TweenChain tweenChain = new TweenChain();
 		tweenChain.appendTween(createXFade());
 		tweenChain.appendTween(createCircleBottomFadeOut());
@@ -97,7 +97,7 @@ public class ConnectingCircleAnim : MonoBehaviour
 		tweenParty.setCompletionHandler(delegate
 		{
 			// Message 4 starts the dial sweep in GaugeAnim.
-			MessageKit.post(4);
+			MessageKit.post(AnimEvent.ANIM_GAUGE_START);
 		});
 		return tweenParty;
 	}
@@ -125,6 +125,6 @@ public class ConnectingCircleAnim : MonoBehaviour
 
 	private void OnDisable()
 	{
-		MessageKit.removeObserver(2, animRotateCircles);
+		MessageKit.removeObserver(AnimEvent.ANIM_GO_END, animRotateCircles);
 	}
 }

@@ -1,5 +1,6 @@
 using Prime31.MessageKit;
 using Prime31.ZestKit;
+using Jalvevan;
 using TMPro;
 using UnityEngine;
 
@@ -17,8 +18,8 @@ public class ConnectingTextAnim : MonoBehaviour
 
 	private void OnEnable()
 	{
-		MessageKit.addObserver(2, animAppearance);
-		MessageKit.addObserver(3, animDisappearance);
+		MessageKit.addObserver(AnimEvent.ANIM_GO_END, animAppearance);
+		MessageKit.addObserver(AnimEvent.ANIM_CONNECTING_END, animDisappearance);
 	}
 
 	private void Start()
@@ -43,7 +44,7 @@ public class ConnectingTextAnim : MonoBehaviour
 
 	private void OnDisable()
 	{
-		MessageKit.removeObserver(2, animAppearance);
-		MessageKit.removeObserver(3, animDisappearance);
+		MessageKit.removeObserver(AnimEvent.ANIM_GO_END, animAppearance);
+		MessageKit.removeObserver(AnimEvent.ANIM_CONNECTING_END, animDisappearance);
 	}
 }

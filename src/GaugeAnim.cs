@@ -44,9 +44,9 @@ public class GaugeAnim : MonoBehaviour
 
 	private void OnEnable()
 	{
-		Prime31.MessageKit.MessageKit.addObserver(4, startGaugeAnimations);
-		Prime31.MessageKit.MessageKit.addObserver(5, endGaugeAnimations);
-		Prime31.MessageKit.MessageKit<TestRunner>.addObserver(10, addHandlers);
+		Prime31.MessageKit.MessageKit.addObserver(AnimEvent.ANIM_GAUGE_START, startGaugeAnimations);
+		Prime31.MessageKit.MessageKit.addObserver(AnimEvent.ANIM_GAUGE_END, endGaugeAnimations);
+		Prime31.MessageKit.MessageKit<TestRunner>.addObserver(EngineEvent.ENGINE_INIT, addHandlers);
 	}
 
 	private void endGaugeAnimations()
@@ -141,7 +141,7 @@ public class GaugeAnim : MonoBehaviour
 					if (transitionScreen)
 					{
 						transitionScreen = false;
-						Prime31.MessageKit.MessageKit.post(5);
+						Prime31.MessageKit.MessageKit.post(AnimEvent.ANIM_GAUGE_END);
 					}
 					else
 					{
@@ -265,9 +265,9 @@ public class GaugeAnim : MonoBehaviour
 
 	private void OnDisable()
 	{
-		Prime31.MessageKit.MessageKit.removeObserver(4, startGaugeAnimations);
-		Prime31.MessageKit.MessageKit.removeObserver(5, endGaugeAnimations);
-		Prime31.MessageKit.MessageKit<TestRunner>.removeObserver(10, addHandlers);
+		Prime31.MessageKit.MessageKit.removeObserver(AnimEvent.ANIM_GAUGE_START, startGaugeAnimations);
+		Prime31.MessageKit.MessageKit.removeObserver(AnimEvent.ANIM_GAUGE_END, endGaugeAnimations);
+		Prime31.MessageKit.MessageKit<TestRunner>.removeObserver(EngineEvent.ENGINE_INIT, addHandlers);
 	}
 
 	/// <summary>

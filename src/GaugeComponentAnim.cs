@@ -26,11 +26,11 @@ public class GaugeComponentAnim : MonoBehaviour
 
 	private void OnEnable()
 	{
-		Prime31.MessageKit.MessageKit.addObserver(1, moveDownOnStart);
-		Prime31.MessageKit.MessageKit.addObserver(7, scaleUp);
-		Prime31.MessageKit.MessageKit.addObserver(3, moveDown);
-		Prime31.MessageKit.MessageKit.addObserver(5, gaugeEnd);
-		Prime31.MessageKit.MessageKit<TestRunner>.addObserver(10, addHandlers);
+		Prime31.MessageKit.MessageKit.addObserver(Jalvevan.AnimEvent.ANIM_GO_START, moveDownOnStart);
+		Prime31.MessageKit.MessageKit.addObserver(Jalvevan.AnimEvent.ANIM_GO_CIRCLE_END, scaleUp);
+		Prime31.MessageKit.MessageKit.addObserver(Jalvevan.AnimEvent.ANIM_CONNECTING_END, moveDown);
+		Prime31.MessageKit.MessageKit.addObserver(Jalvevan.AnimEvent.ANIM_GAUGE_END, gaugeEnd);
+		Prime31.MessageKit.MessageKit<TestRunner>.addObserver(Jalvevan.EngineEvent.ENGINE_INIT, addHandlers);
 	}
 
 	private void addHandlers(TestRunner runner)
@@ -63,8 +63,8 @@ public class GaugeComponentAnim : MonoBehaviour
 			gaugeEnd();
 			// gaugeEnd has already run here. Unsubscribing first stops message 5 from running it a
 			// second time for this object.
-			Prime31.MessageKit.MessageKit.removeObserver(5, gaugeEnd);
-			Prime31.MessageKit.MessageKit.post(5);
+			Prime31.MessageKit.MessageKit.removeObserver(Jalvevan.AnimEvent.ANIM_GAUGE_END, gaugeEnd);
+			Prime31.MessageKit.MessageKit.post(Jalvevan.AnimEvent.ANIM_GAUGE_END);
 			NavigationManager.ShowErrorDialog();
 			// The config's arrival dismisses the dialog, so it is fetched again.
 			Prime31.MessageKit.MessageKit.post((int)Jalvevan.Constants.NotificationType.RELOAD_CONFIG);
@@ -93,7 +93,7 @@ public class GaugeComponentAnim : MonoBehaviour
 		ITween<Vector3> tween = transform.ZKlocalScaleTo(new Vector3(GoToConnectingScaleTo, GoToConnectingScaleTo, 1f), GoToConnectingDurationSecs).setEaseType(EaseType.CubicOut);
 		tween.setCompletionHandler(delegate
 		{
-			Prime31.MessageKit.MessageKit.post(2);
+			Prime31.MessageKit.MessageKit.post(Jalvevan.AnimEvent.ANIM_GO_END);
 		});
 		tween.start();
 	}
@@ -115,10 +115,10 @@ public class GaugeComponentAnim : MonoBehaviour
 
 	private void OnDisable()
 	{
-		Prime31.MessageKit.MessageKit.removeObserver(3, moveDown);
-		Prime31.MessageKit.MessageKit.removeObserver(1, moveDownOnStart);
-		Prime31.MessageKit.MessageKit.removeObserver(5, gaugeEnd);
-		Prime31.MessageKit.MessageKit.removeObserver(7, scaleUp);
-		Prime31.MessageKit.MessageKit<TestRunner>.removeObserver(10, addHandlers);
+		Prime31.MessageKit.MessageKit.removeObserver(Jalvevan.AnimEvent.ANIM_CONNECTING_END, moveDown);
+		Prime31.MessageKit.MessageKit.removeObserver(Jalvevan.AnimEvent.ANIM_GO_START, moveDownOnStart);
+		Prime31.MessageKit.MessageKit.removeObserver(Jalvevan.AnimEvent.ANIM_GAUGE_END, gaugeEnd);
+		Prime31.MessageKit.MessageKit.removeObserver(Jalvevan.AnimEvent.ANIM_GO_CIRCLE_END, scaleUp);
+		Prime31.MessageKit.MessageKit<TestRunner>.removeObserver(Jalvevan.EngineEvent.ENGINE_INIT, addHandlers);
 	}
 }

@@ -1,5 +1,6 @@
 using Prime31.MessageKit;
 using Prime31.ZestKit;
+using Jalvevan;
 using Jalvevan.Analytics;
 using System;
 using UnityEngine;
@@ -107,7 +108,7 @@ public class GoCircleAnim : MonoBehaviour, IPointerClickHandler, IEventSystemHan
 			IsClickActive = false;
 			// Message 1 moves the gauge and the server picker down. Message 7, after the fade,
 			// scales the gauge and starts connecting.
-			MessageKit.post(1);
+			MessageKit.post(AnimEvent.ANIM_GO_START);
 			if (circleAnim != null)
 			{
 				circleAnim.stop(true);
@@ -120,7 +121,7 @@ public class GoCircleAnim : MonoBehaviour, IPointerClickHandler, IEventSystemHan
 			tweenParty.setEaseType(EaseType.CubicOut);
 			tweenParty.setCompletionHandler(delegate
 			{
-				MessageKit.post(7);
+				MessageKit.post(AnimEvent.ANIM_GO_CIRCLE_END);
 			});
 			tweenParty.start();
 		}

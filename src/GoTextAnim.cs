@@ -1,5 +1,6 @@
 using Prime31.MessageKit;
 using Prime31.ZestKit;
+using Jalvevan;
 using TMPro;
 using UnityEngine;
 
@@ -13,7 +14,7 @@ public class GoTextAnim : MonoBehaviour
 
 	private void OnEnable()
 	{
-		MessageKit.addObserver(2, animDisappearance);
+		MessageKit.addObserver(AnimEvent.ANIM_GO_END, animDisappearance);
 	}
 
 	private void animDisappearance()
@@ -30,6 +31,6 @@ public class GoTextAnim : MonoBehaviour
 
 	private void OnDisable()
 	{
-		MessageKit.removeObserver(2, animDisappearance);
+		MessageKit.removeObserver(AnimEvent.ANIM_GO_END, animDisappearance);
 	}
 }

@@ -2,6 +2,7 @@ using Assets.Jalvevan.UI.Animation;
 using UnityEngine;
 using Prime31;
 using Prime31.ZestKit;
+using Jalvevan;
 using SharedSuite = Jalvevan.SharedSuite;
 
 /// <summary>
@@ -22,8 +23,8 @@ public class ServerSelectionIndicatorAnimation : MonoBehaviour
 
 	void Awake()
 	{
-		Prime31.MessageKit.MessageKit<SharedSuite.TestRunner>.addObserver(10, addHandlers);
-		Prime31.MessageKit.MessageKit.addObserver(5, animEnd);
+		Prime31.MessageKit.MessageKit<SharedSuite.TestRunner>.addObserver(EngineEvent.ENGINE_INIT, addHandlers);
+		Prime31.MessageKit.MessageKit.addObserver(AnimEvent.ANIM_GAUGE_END, animEnd);
 	}
 
 	void animEnd()
@@ -199,7 +200,7 @@ public class ServerSelectionIndicatorAnimation : MonoBehaviour
 
 	void OnDestroy()
 	{
-		Prime31.MessageKit.MessageKit<SharedSuite.TestRunner>.removeObserver(10, addHandlers);
-		Prime31.MessageKit.MessageKit.removeObserver(5, animEnd);
+		Prime31.MessageKit.MessageKit<SharedSuite.TestRunner>.removeObserver(EngineEvent.ENGINE_INIT, addHandlers);
+		Prime31.MessageKit.MessageKit.removeObserver(AnimEvent.ANIM_GAUGE_END, animEnd);
 	}
 }

@@ -1,5 +1,6 @@
 using Prime31;
 using Prime31.ZestKit;
+using Jalvevan;
 using Jalvevan.SharedSuite;
 using Jalvevan.SharedSuite.Generated;
 using System;
@@ -34,7 +35,7 @@ public class SpeedUpdater : MonoBehaviour
 
 	void OnEnable()
 	{
-		Prime31.MessageKit.MessageKit<SharedSuite.TestRunner>.addObserver(10, addHandlers);
+		Prime31.MessageKit.MessageKit<SharedSuite.TestRunner>.addObserver(EngineEvent.ENGINE_INIT, addHandlers);
 	}
 
 	void addHandlers(SharedSuite.TestRunner runner)
@@ -158,6 +159,6 @@ public class SpeedUpdater : MonoBehaviour
 
 	void OnDisable()
 	{
-		Prime31.MessageKit.MessageKit<SharedSuite.TestRunner>.removeObserver(10, addHandlers);
+		Prime31.MessageKit.MessageKit<SharedSuite.TestRunner>.removeObserver(EngineEvent.ENGINE_INIT, addHandlers);
 	}
 }

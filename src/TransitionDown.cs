@@ -45,11 +45,11 @@ public class TransitionDown : MonoBehaviour
 
 	void OnEnable()
 	{
-		Prime31.MessageKit.MessageKit.addObserver(1, reset);
-		Prime31.MessageKit.MessageKit.addObserver(6, headerFreshState);
-		Prime31.MessageKit.MessageKit.addObserver(3, fadeMoveDown);
+		Prime31.MessageKit.MessageKit.addObserver(Jalvevan.AnimEvent.ANIM_GO_START, reset);
+		Prime31.MessageKit.MessageKit.addObserver(Jalvevan.AnimEvent.ANIM_GAUGE_CANCEL, headerFreshState);
+		Prime31.MessageKit.MessageKit.addObserver(Jalvevan.AnimEvent.ANIM_CONNECTING_END, fadeMoveDown);
 
-		Prime31.MessageKit.MessageKit<Jalvevan.SharedSuite.TestRunner>.addObserver(10, addHandlers);
+		Prime31.MessageKit.MessageKit<Jalvevan.SharedSuite.TestRunner>.addObserver(Jalvevan.EngineEvent.ENGINE_INIT, addHandlers);
 	}
 
 	void addHandlers(SharedSuite.TestRunner runner)
@@ -246,10 +246,10 @@ public class TransitionDown : MonoBehaviour
 
 	void OnDisable()
 	{
-		Prime31.MessageKit.MessageKit.removeObserver(1, reset);
-		Prime31.MessageKit.MessageKit.removeObserver(6, headerFreshState);
-		Prime31.MessageKit.MessageKit.removeObserver(3, fadeMoveDown);
+		Prime31.MessageKit.MessageKit.removeObserver(Jalvevan.AnimEvent.ANIM_GO_START, reset);
+		Prime31.MessageKit.MessageKit.removeObserver(Jalvevan.AnimEvent.ANIM_GAUGE_CANCEL, headerFreshState);
+		Prime31.MessageKit.MessageKit.removeObserver(Jalvevan.AnimEvent.ANIM_CONNECTING_END, fadeMoveDown);
 
-		Prime31.MessageKit.MessageKit<Jalvevan.SharedSuite.TestRunner>.removeObserver(10, addHandlers);
+		Prime31.MessageKit.MessageKit<Jalvevan.SharedSuite.TestRunner>.removeObserver(Jalvevan.EngineEvent.ENGINE_INIT, addHandlers);
 	}
 }
