@@ -167,46 +167,45 @@ public class GaugeAnim : MonoBehaviour
 		// still running.
 		if (!(GaugeNeedle == null) && !(GaugeHighlight == null) && !(GaugeNeedle.transform == null) && !(GaugeNeedle.transform.parent == null))
 		{
-			float num = Jalvevan.Util.Gauge.CalculateAngleFromMbps(val);
-			GaugeNeedle.transform.parent.localEulerAngles = new Vector3(0f, 0f, num);
+			float angle = Jalvevan.Util.Gauge.CalculateAngleFromMbps(val);
+			GaugeNeedle.transform.parent.localEulerAngles = new Vector3(0f, 0f, angle);
 			// The highlight arc is measured the other way round, so it ends at 360 minus the
 			// needle angle.
-			GaugeHighlight.endAngle = 360f - num;
+			GaugeHighlight.endAngle = 360f - angle;
 		}
 	}
 
 	private void startGaugeAnimations()
 	{
 		GaugeHighlight.gameObject.FadeIn(0.001f).start();
-		float num = 0.27f;
+		float sweepDelay = 0.27f;
 		// The dial arc grows from 40 to 320 degrees. The needle and numbers appear only after
 		// that.
 		FloatTween floatTween = new FloatTween(new CircleAngleTweenTarget(Gauge), 40f, 320f, GaugeCompleteTimeSeconds);
-		floatTween.setDelay(num);
+		floatTween.setDelay(sweepDelay);
 		floatTween.setEaseType(EaseType.Linear);
 		tweens.Add(floatTween);
 		floatTween.setCompletionHandler(delegate
 		{
-			FloatTween floatTween2 = new FloatTween(new MaterialAlphaTweenTarget(GaugeNeedle.GetComponent<MeshRenderer>().sharedMaterial), 0f, 1f, 0.7f);
-			tweens.Add(floatTween2);
-			floatTween2.start();
-			TextMeshPro[] componentsInChildren = NumberParent.GetComponentsInChildren<TextMeshPro>();
-			float num2 = 0f;
-			TextMeshPro[] array = componentsInChildren;
-			foreach (TextMeshPro textMeshPro in array)
+			FloatTween needleFade = new FloatTween(new MaterialAlphaTweenTarget(GaugeNeedle.GetComponent<MeshRenderer>().sharedMaterial), 0f, 1f, 0.7f);
+			tweens.Add(needleFade);
+			needleFade.start();
+			TextMeshPro[] labels = NumberParent.GetComponentsInChildren<TextMeshPro>();
+			float labelDelay = 0f;
+			foreach (TextMeshPro textMeshPro in labels)
 			{
 				textMeshPro.alpha = 0f;
 				textMeshPro.faceColor = whiteColor;
 				// Each label fades in, then turns from white to blue, with a 0.04 s stagger
 				// between labels.
-				ITween<float> tween = new FloatTween(new PropertyTarget<float>(textMeshPro, "alpha"), 0f, 1f, 0.15f).setDelay(num2);
-				ITween<Color32> tween2 = new Color32Tween(new PropertyTarget<Color32>(textMeshPro, "faceColor"), whiteColor, blueColor, 0.1f).setDelay(num2);
+				ITween<float> fadeTween = new FloatTween(new PropertyTarget<float>(textMeshPro, "alpha"), 0f, 1f, 0.15f).setDelay(labelDelay);
+				ITween<Color32> colorTween = new Color32Tween(new PropertyTarget<Color32>(textMeshPro, "faceColor"), whiteColor, blueColor, 0.1f).setDelay(labelDelay);
 				TweenChain tweenChain = new TweenChain();
-				tweenChain.appendTween(tween);
-				tweenChain.appendTween(tween2);
+				tweenChain.appendTween(fadeTween);
+				tweenChain.appendTween(colorTween);
 				// After the last label finishes, the runner waits for ping to finish before
 				// starting the next stage and turning on the needle camera.
-				if (textMeshPro == componentsInChildren[componentsInChildren.Length - 1])
+				if (textMeshPro == labels[labels.Length - 1])
 				{
 					tweenChain.setCompletionHandler(delegate
 					{
@@ -223,24 +222,22 @@ public class GaugeAnim : MonoBehaviour
 				}
 				tweens.Add(tweenChain);
 				tweenChain.start();
-				num2 += 0.04f;
+				labelDelay += 0.04f;
 			}
 		}).start();
 		// The test starts 0.05 s after the sweep's delay, so the ping stage runs while the dial is
 		// still animating.
-		ActionTask.afterDelay(num + 0.05f, null, delegate
+		ActionTask.afterDelay(sweepDelay + 0.05f, null, delegate
 		{
-			GlobalTestConfiguration instance = GlobalTestConfiguration.Instance;
-			testRunner.Init(instance.GetCurrentServer(), instance.GetServerConfigOptions(), instance.GetServerConfigClient(), instance.GetPacketLossConfig(), instance.Location);
+			GlobalTestConfiguration config = GlobalTestConfiguration.Instance;
+			testRunner.Init(config.GetCurrentServer(), config.GetServerConfigOptions(), config.GetServerConfigClient(), config.GetPacketLossConfig(), config.Location);
 			testRunner.StartNextStage();
 		});
 	}
 
 	private void hideText(GameObject parent)
 	{
-		TextMeshPro[] componentsInChildren = parent.GetComponentsInChildren<TextMeshPro>();
-		TextMeshPro[] array = componentsInChildren;
-		foreach (TextMeshPro textMeshPro in array)
+		foreach (TextMeshPro textMeshPro in parent.GetComponentsInChildren<TextMeshPro>())
 		{
 			textMeshPro.alpha = 0f;
 		}
@@ -248,11 +245,10 @@ public class GaugeAnim : MonoBehaviour
 
 	private void highlightText(float speed)
 	{
-		TextMeshPro[] array = numberChildren;
-		foreach (TextMeshPro textMeshPro in array)
+		foreach (TextMeshPro textMeshPro in numberChildren)
 		{
-			float num = float.Parse(textMeshPro.text);
-			if (num <= speed)
+			float labelValue = float.Parse(textMeshPro.text);
+			if (labelValue <= speed)
 			{
 				textMeshPro.faceColor = whiteColor;
 			}
