@@ -89,8 +89,7 @@ public class GaugeComponentAnim : MonoBehaviour
 
 	private void scaleUp()
 	{
-		Transform transform = base.transform;
-		ITween<Vector3> tween = transform.ZKlocalScaleTo(new Vector3(GoToConnectingScaleTo, GoToConnectingScaleTo, 1f), GoToConnectingDurationSecs).setEaseType(EaseType.CubicOut);
+		ITween<Vector3> tween = base.transform.ZKlocalScaleTo(new Vector3(GoToConnectingScaleTo, GoToConnectingScaleTo, 1f), GoToConnectingDurationSecs).setEaseType(EaseType.CubicOut);
 		tween.setCompletionHandler(delegate
 		{
 			Prime31.MessageKit.MessageKit.post(Jalvevan.AnimEvent.ANIM_GO_END);
