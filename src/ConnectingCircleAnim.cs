@@ -89,9 +89,9 @@ public class ConnectingCircleAnim : MonoBehaviour
 	{
 		// With the defaults this is 1.3 * 110 / 360, about 0.40 s, and the delay is 1.3 * (70 +
 		// 90) / 360, about 0.58 s.
-		float num = CircleCompleteTimeSeconds * CircleXFadeOverDegree / 360f;
-		TweenParty tweenParty = new TweenParty(num);
-		tweenParty.addTween(new FloatTween(new MaterialAlphaTweenTarget(topMaterial), 1f, 0f, num).setFrom(1f).setEaseType(EaseType.Linear)).addTween(new FloatTween(new MaterialAlphaTweenTarget(bottomMaterial), 0f, 1f, num).setEaseType(EaseType.Linear))
+		float duration = CircleCompleteTimeSeconds * CircleXFadeOverDegree / 360f;
+		TweenParty tweenParty = new TweenParty(duration);
+		tweenParty.addTween(new FloatTween(new MaterialAlphaTweenTarget(topMaterial), 1f, 0f, duration).setFrom(1f).setEaseType(EaseType.Linear)).addTween(new FloatTween(new MaterialAlphaTweenTarget(bottomMaterial), 0f, 1f, duration).setEaseType(EaseType.Linear))
 			.setDelay(CircleCompleteTimeSeconds * (CircleInitialRotationDegrees + CircleXFadeStartDegrees) / 360f)
 			.setEaseType(EaseType.Linear);
 		tweenParty.setCompletionHandler(delegate
@@ -110,9 +110,9 @@ public class ConnectingCircleAnim : MonoBehaviour
 		// 140, 210, 280 and 350 degrees.
 		for (int i = 1; i < 6; i++)
 		{
-			Quaternion quaternion = Quaternion.RotateTowards(Quaternion.identity, Quaternion.Euler(0f, 0f, angle * (float)i), 360f);
+			Quaternion rotation = Quaternion.RotateTowards(Quaternion.identity, Quaternion.Euler(0f, 0f, angle * (float)i), 360f);
 			// Each step takes a sixth of the full time even though there are five steps.
-			tweenChain.appendTween(base.transform.ZKlocalRotationTo(quaternion, CircleCompleteTimeSeconds / 6f).setEaseType(EaseType.Linear));
+			tweenChain.appendTween(base.transform.ZKlocalRotationTo(rotation, CircleCompleteTimeSeconds / 6f).setEaseType(EaseType.Linear));
 		}
 		return tweenChain;
 	}

@@ -161,13 +161,13 @@ public class GaugeAnim : MonoBehaviour
 		}
 	}
 
-	private void updateNeedleWithValue(float val)
+	private void updateNeedleWithValue(float speed)
 	{
 		// This guards against the needle or highlight being destroyed while the wind-down task is
 		// still running.
 		if (!(GaugeNeedle == null) && !(GaugeHighlight == null) && !(GaugeNeedle.transform == null) && !(GaugeNeedle.transform.parent == null))
 		{
-			float angle = Jalvevan.Util.Gauge.CalculateAngleFromMbps(val);
+			float angle = Jalvevan.Util.Gauge.CalculateAngleFromMbps(speed);
 			GaugeNeedle.transform.parent.localEulerAngles = new Vector3(0f, 0f, angle);
 			// The highlight arc is measured the other way round, so it ends at 360 minus the
 			// needle angle.

@@ -90,11 +90,11 @@ public class GoCircleAnim : MonoBehaviour, IPointerClickHandler, IEventSystemHan
 		// The clone gets its own material so its alpha fade does not also fade the button.
 		clone.GetComponent<MeshRenderer>().sharedMaterial = new Material(base.gameObject.GetComponent<MeshRenderer>().sharedMaterial);
 		Material sharedMaterial = clone.GetComponent<MeshRenderer>().sharedMaterial;
-		ITween<Vector3> tween = clone.transform.ZKlocalScaleTo(new Vector3(RingScaleSize, RingScaleSize, 0f), RingDurationSecs).setEaseType(EaseType.QuadOut);
-		ITween<float> tween2 = new FloatTween(new MaterialAlphaTweenTarget(sharedMaterial), 1f, 0f, RingDurationSecs).setEaseType(EaseType.QuadOut);
+		ITween<Vector3> scaleTween = clone.transform.ZKlocalScaleTo(new Vector3(RingScaleSize, RingScaleSize, 0f), RingDurationSecs).setEaseType(EaseType.QuadOut);
+		ITween<float> fadeTween = new FloatTween(new MaterialAlphaTweenTarget(sharedMaterial), 1f, 0f, RingDurationSecs).setEaseType(EaseType.QuadOut);
 		circleAnim = new TweenParty(RingDurationSecs);
-		circleAnim.addTween(tween);
-		circleAnim.addTween(tween2);
+		circleAnim.addTween(scaleTween);
+		circleAnim.addTween(fadeTween);
 		// int.MaxValue loops make the pulse run until the click stops it.
 		circleAnim.setLoops(LoopType.RestartFromBeginning, int.MaxValue);
 		circleAnim.start();

@@ -19,13 +19,13 @@ public class GoTextAnim : MonoBehaviour
 
 	private void animDisappearance()
 	{
-		TextMeshPro component = base.gameObject.GetComponent<TextMeshPro>();
+		TextMeshPro text = base.gameObject.GetComponent<TextMeshPro>();
 		TweenParty tweenParty = new TweenParty(AnimationDuration);
-		ITween<float> tween = component.FadeOut(AnimationDuration);
+		ITween<float> fadeTween = text.FadeOut(AnimationDuration);
 		// This moves the parent to a fixed local position, not by an offset from where it is.
-		ITween<Vector3> tween2 = base.transform.parent.ZKlocalPositionTo(new Vector3(-1f * TextMoveByAmount, 0f, 0f), AnimationDuration);
-		tweenParty.addTween(tween);
-		tweenParty.addTween(tween2);
+		ITween<Vector3> moveTween = base.transform.parent.ZKlocalPositionTo(new Vector3(-1f * TextMoveByAmount, 0f, 0f), AnimationDuration);
+		tweenParty.addTween(fadeTween);
+		tweenParty.addTween(moveTween);
 		tweenParty.start();
 	}
 

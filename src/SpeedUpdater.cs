@@ -51,11 +51,11 @@ public class SpeedUpdater : MonoBehaviour
 		this.Numbers.alpha = 0;
 		this.Label.alpha = 0;
 		
-		foreach (var x in Icons)
+		foreach (var icon in Icons)
 		{
-			var color = x.color;
+			var color = icon.color;
 			color.a = 0;
-			x.color = color;
+			icon.color = color;
 		}
 		this.Label.alpha = 0;
 

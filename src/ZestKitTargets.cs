@@ -82,9 +82,9 @@ public class TextAlphaTweenTarget : AbstractTweenTarget<TextMeshPro, float>
 
 public class CircleAngleTweenTarget : AbstractTweenTarget<BuildCircleMesh, float>
 {
-	public CircleAngleTweenTarget(BuildCircleMesh mat)
+	public CircleAngleTweenTarget(BuildCircleMesh circle)
 	{
-		_target = mat;
+		_target = circle;
 	}
 	
 	
