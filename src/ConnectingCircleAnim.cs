@@ -110,7 +110,7 @@ public class ConnectingCircleAnim : MonoBehaviour
 		// 140, 210, 280 and 350 degrees.
 		for (int i = 1; i < 6; i++)
 		{
-			Quaternion rotation = Quaternion.RotateTowards(Quaternion.identity, Quaternion.Euler(0f, 0f, angle * (float)i), 360f);
+			Quaternion rotation = Quaternion.RotateTowards(Quaternion.identity, Quaternion.Euler(0f, 0f, angle * i), 360f);
 			// Each step takes a sixth of the full time even though there are five steps.
 			tweenChain.appendTween(base.transform.ZKlocalRotationTo(rotation, CircleCompleteTimeSeconds / 6f).setEaseType(EaseType.Linear));
 		}
