@@ -35,7 +35,7 @@ public class TransitionDown : MonoBehaviour
 
 	public bool movedDownAlready = false;
 
-	private TextMeshPro value;
+	private TextMeshPro valueText;
 
 	private TextMeshPro[] texts;
 
@@ -155,7 +155,7 @@ public class TransitionDown : MonoBehaviour
 			t.alpha = 0;
 			if (t.Equals(this.NumbersValue))
 			{
-				value = t;
+				valueText = t;
 				t.text = "...";
 			}
 		}
@@ -225,11 +225,11 @@ public class TransitionDown : MonoBehaviour
 			if (SelectedEvent == TestEvent.Latency)
 			{
 				// Latency is shown as a whole number, speeds with two decimals.
-				this.value.text = this.currentValue.ToString("0");
+				this.valueText.text = this.currentValue.ToString("0");
 			}
 			else
 			{
-				this.value.text = this.currentValue.ToString("0.00");
+				this.valueText.text = this.currentValue.ToString("0.00");
 			}
 			this.currentValue = -1;
 		}
