@@ -2,13 +2,14 @@ using Prime31.MessageKit;
 using UnityEngine;
 using Assets.Jalvevan.UI.Animation;
 using UnityEngine.EventSystems;
+using Jalvevan;
 
 public class AccountButton : ButtonBase, IPointerClickHandler {
 
 	void OnEnable()
 	{
-		MessageKit.addObserver(1, disable);
-		MessageKit.addObserver(5, enable);
+		MessageKit.addObserver(AnimEvent.ANIM_GO_START, disable);
+		MessageKit.addObserver(AnimEvent.ANIM_GAUGE_END, enable);
 
 		NavigationManager.AddTransitionCallback(onTransition);
 	}
@@ -34,8 +35,8 @@ public class AccountButton : ButtonBase, IPointerClickHandler {
 
 	void OnDisable()
 	{
-		MessageKit.removeObserver(1, disable);
-		MessageKit.removeObserver(5, enable);
+		MessageKit.removeObserver(AnimEvent.ANIM_GO_START, disable);
+		MessageKit.removeObserver(AnimEvent.ANIM_GAUGE_END, enable);
 
 		NavigationManager.RemoveTransitionCallback(this.onTransition);
 	}

@@ -18,12 +18,12 @@ public class GaugeBackButton : ButtonBase, IPointerClickHandler, IEventSystemHan
 	private void Awake()
 	{
 		// This subscribes in Awake, not OnEnable, and is removed in OnDestroy.
-		Prime31.MessageKit.MessageKit<TestRunner>.addObserver(10, addHandlers);
+		Prime31.MessageKit.MessageKit<TestRunner>.addObserver(Jalvevan.EngineEvent.ENGINE_INIT, addHandlers);
 	}
 
 	private void OnDestroy()
 	{
-		Prime31.MessageKit.MessageKit<TestRunner>.removeObserver(10, addHandlers);
+		Prime31.MessageKit.MessageKit<TestRunner>.removeObserver(Jalvevan.EngineEvent.ENGINE_INIT, addHandlers);
 	}
 
 	private void addHandlers(TestRunner runner)
@@ -82,8 +82,8 @@ public class GaugeBackButton : ButtonBase, IPointerClickHandler, IEventSystemHan
 			runner.removeAllHandlers();
 			runner = null;
 		}
-		Prime31.MessageKit.MessageKit.post(5);
-		Prime31.MessageKit.MessageKit.post(6);
+		Prime31.MessageKit.MessageKit.post(Jalvevan.AnimEvent.ANIM_GAUGE_END);
+		Prime31.MessageKit.MessageKit.post(Jalvevan.AnimEvent.ANIM_GAUGE_CANCEL);
 		testStarted = false;
 	}
 }

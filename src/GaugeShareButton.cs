@@ -16,8 +16,8 @@ public class GaugeShareButton : ButtonBase
 
 	void OnEnable()
 	{
-		MessageKit.addObserver(1, disable);
-		MessageKit.addObserver(6, disable);
+		MessageKit.addObserver(AnimEvent.ANIM_GO_START, disable);
+		MessageKit.addObserver(AnimEvent.ANIM_GAUGE_CANCEL, disable);
 
 		if (GlobalTestConfiguration.Instance.GetResultPersistenceManager() == null)
 		{
@@ -74,8 +74,8 @@ public class GaugeShareButton : ButtonBase
 
 	void OnDisable()
 	{
-		MessageKit.removeObserver(1, disable);
-		MessageKit.removeObserver(6, disable);
+		MessageKit.removeObserver(AnimEvent.ANIM_GO_START, disable);
+		MessageKit.removeObserver(AnimEvent.ANIM_GAUGE_CANCEL, disable);
 	}
 
 }
