@@ -17,8 +17,7 @@ public class ShareButton : ButtonBase, IPointerClickHandler {
 		// Clicks before SetResult has run post nothing.
 		if (null != result)
 		{
-			JalvevanResult r = result as JalvevanResult;
-			MessageKit<JalvevanResult>.post((int)MessageType.SHARE, r);
+			MessageKit<JalvevanResult>.post((int)MessageType.SHARE, result);
 		}
 	}
 
