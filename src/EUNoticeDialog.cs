@@ -26,11 +26,11 @@ public class EUNoticeDialog : MonoBehaviour
 
         int euDays = 0;
 
-        bool showDialog = Int32.TryParse(config.euPrivacyRemindFrequency, out euDays);
+        bool hasFrequency = Int32.TryParse(config.euPrivacyRemindFrequency, out euDays);
 
         // A missing, non-numeric or non-positive frequency means no notice at all, even when none
         // was ever shown.
-        if (!showDialog || euDays <= 0)
+        if (!hasFrequency || euDays <= 0)
         {
             return;
         }
@@ -47,7 +47,7 @@ public class EUNoticeDialog : MonoBehaviour
 
             // With euDays 30, a notice stamped 29.9 days ago stays hidden; at 30.0 days it shows
             // again.
-            if (showDialog && euDays > 0 && daysSince.TotalDays >= euDays)
+            if (hasFrequency && euDays > 0 && daysSince.TotalDays >= euDays)
             {
                 showEUBanner = true;
             }

@@ -21,21 +21,21 @@ public static class ObjectExtension  {
             // Any IEnumerable becomes an array, so a string passed in directly is walked as its
             // characters. An element that throws is dropped, and the rest are still added.
             var arr = new JSONObject(JSONObject.Type.ARRAY);
-            foreach (var obj in (IEnumerable)o)
+            foreach (var element in (IEnumerable)o)
             {
                 try
                 {
-                    if (obj is string || obj is String)
+                    if (element is string || element is String)
                     {
-                        arr.Add(obj.ToString());
+                        arr.Add(element.ToString());
                     }
-                    else if (obj is Byte || obj is byte)
+                    else if (element is Byte || element is byte)
                     {
-                        arr.Add(System.Convert.ToString(obj.ToString()));
+                        arr.Add(System.Convert.ToString(element.ToString()));
                     }
                     else
                     {
-                        arr.Add(obj.AsJSON(depth - 1));
+                        arr.Add(element.AsJSON(depth - 1));
                     }
                 }catch(Exception)
                 {

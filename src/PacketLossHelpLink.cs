@@ -13,14 +13,14 @@ public class PacketLossHelpLink : MonoBehaviour, IPointerClickHandler
 		gameObject.transform.root.gameObject.SetActive(false);
 		GameObject dlg = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/Dialog"));
 		dlg.transform.position = new Vector3(0, 10, -10);
-		Dialog instance = dlg.GetComponentInChildren<Dialog>();
-		instance.SetTitle("No Packet Loss Data");
-		instance.SetBody("Packet loss data will appear in Jalvevan results only when you test to servers that support this capability.");
+		Dialog dialog = dlg.GetComponentInChildren<Dialog>();
+		dialog.SetTitle("No Packet Loss Data");
+		dialog.SetBody("Packet loss data will appear in Jalvevan results only when you test to servers that support this capability.");
 		// Localization runs after the English title and body are set, so that text can be
 		// translated.
 		Assets.Jalvevan.Util.TranslationUtil.updateLocalization(dlg);
 
-		instance.SetOnDismiss(()=>
+		dialog.SetOnDismiss(()=>
 		{
 			dlg.SetActive(false);
 			Destroy(dlg);
