@@ -8,15 +8,15 @@ namespace Jalvevan.Util
 		/// </summary>
 		public static Pair<string, int> getUrlPort(string input)
 		{
-			string[] input2 = input.Split(new char[] { ':' });
-			int num = -1;
+			string[] parts = input.Split(new char[] { ':' });
+			int port = -1;
 
-			if (input2 == null || input2.Length != 2 || !int.TryParse(input2[1], out num))
+			if (parts == null || parts.Length != 2 || !int.TryParse(parts[1], out port))
 			{
 				return null;
 			}
 
-			return new Pair<string, int>(input2[0], num);
+			return new Pair<string, int>(parts[0], port);
 		}
 	}
 }

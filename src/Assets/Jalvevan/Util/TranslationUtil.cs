@@ -10,11 +10,11 @@ namespace Assets.Jalvevan.Util
 		/// </summary>
 		public static void updateLocalization (GameObject root)
 		{
-			TMPro.TextMeshPro[] componentsInChildren2 = root.GetComponentsInChildren<TMPro.TextMeshPro> (true);
+			TMPro.TextMeshPro[] textMeshPros = root.GetComponentsInChildren<TMPro.TextMeshPro> (true);
 
-			for (int j = 0; j < componentsInChildren2.Length; j++)
+			for (int j = 0; j < textMeshPros.Length; j++)
 			{
-				TMPro.TextMeshPro textMeshPro = componentsInChildren2 [j];
+				TMPro.TextMeshPro textMeshPro = textMeshPros [j];
 
 				// Objects tagged NotLocalized keep their text as is.
 				if ("NotLocalized".Equals(textMeshPro.gameObject.tag))
@@ -23,11 +23,11 @@ namespace Assets.Jalvevan.Util
 				}
 
 				string text = textMeshPro.text.Trim ();
-				string text2 = LocalizationText.GetText (text);
+				string translation = LocalizationText.GetText (text);
 
-				if (text2 != null)
+				if (translation != null)
 				{
-					textMeshPro.text = text2;
+					textMeshPro.text = translation;
 
 					// Changes the font only when a translation was found and a font is set.
 					if (FontManager.Font () != null)
@@ -54,11 +54,11 @@ namespace Assets.Jalvevan.Util
 				}
 
 				string text = textMeshPro.text.Trim();
-				string text2 = LocalizationText.GetText(text);
+				string translation = LocalizationText.GetText(text);
 
-				if (text2 != null)
+				if (translation != null)
 				{
-					textMeshPro.text = text2;
+					textMeshPro.text = translation;
 
 					if (FontManager.Font() != null)
 					{
