@@ -42,7 +42,7 @@ namespace Jalvevan.UI.ServerSelection
 			resetFavoriteInList();
 		}
 
-		private void onTransition(string previousPage, string nextPage, object obj)
+		private void onTransition(string previousPage, string nextPage, object context)
         {
             if ("ServerSelection".Equals(previousPage))
             {

@@ -14,7 +14,7 @@ namespace Assets.Jalvevan.UI.Animation
     /// </summary>
     public static class NavigationManager
     {
-        public delegate void OnTransition(string previousPage, string nextPage, object obj);
+        public delegate void OnTransition(string previousPage, string nextPage, object context);
         /// <summary>
         /// Starts with an empty delegate so raising the event needs no null check even with no
         /// subscribers.
