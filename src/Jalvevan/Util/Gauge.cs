@@ -42,10 +42,9 @@ namespace Jalvevan.Util
 			float nextNumber = numbers [nextIndex];
 			float angle = angles [index];
 			float nextAngle = angles [nextIndex];
-			float mbpsValue = mbps;
 
 			// speedmeter angle
-			float areaAngle = angle + (mbpsValue - number) * (nextAngle - angle) / (nextNumber - number);
+			float areaAngle = angle + (mbps - number) * (nextAngle - angle) / (nextNumber - number);
 			areaAngle = Mathf.Max (areaAngle, angles [8]);
 
 			return areaAngle;
