@@ -343,18 +343,18 @@ namespace jalvevan.ui.results
 		/// <summary>
 		/// The date string sits in the first sub-item, which is why column 0 is the date column.
 		/// </summary>
-		private EndgameResultList.ListViewItem CreateListViewItem(string id, string imageKey, string type, string ms, string mbpsDown, string mbpsUp)
+		private EndgameResultList.ListViewItem CreateListViewItem(string id, string imageKey, string date, string ms, string mbpsDown, string mbpsUp)
 		{
-			string[] items = { type, ms, mbpsDown, mbpsUp};
+			string[] items = { date, ms, mbpsDown, mbpsUp};
 			ListViewItem lvi = new EndgameResultList.ListViewItem(items);
 			lvi.Name = id;
 			lvi.ImageKey = imageKey;
 			return lvi;
 		}
 
-		private void AddListViewItem(string id, string imageKey, string type, string ms, string mbpsDown, string mbpsUp)
+		private void AddListViewItem(string id, string imageKey, string date, string ms, string mbpsDown, string mbpsUp)
 		{
-			ListViewItem lvi = CreateListViewItem(id, imageKey, type, ms, mbpsDown, mbpsUp);
+			ListViewItem lvi = CreateListViewItem(id, imageKey, date, ms, mbpsDown, mbpsUp);
 			ListView.Items.Add(lvi);
 		}
 
