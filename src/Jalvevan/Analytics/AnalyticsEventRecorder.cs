@@ -16,13 +16,13 @@ namespace Jalvevan.Analytics
 
 		public AnalyticsEventRecorder(ResultPersistenceManager persistence)
 		{
-			MessageKit<TestRunner>.addObserver(EngineEvent.ENGINE_INIT, new Action<TestRunner>(this.addHandlers));
+			MessageKit<TestRunner>.addObserver(EngineEvent.ENGINE_INIT, addHandlers);
 			// Share and delete both carry a JalvevanResult and are told apart only by message id
 			// 20 or 25.
-			MessageKit<JalvevanResult>.addObserver(ShareEvent.SHARE_RESULT, new Action<JalvevanResult>(this.onShare));
-			MessageKit<JalvevanResult>.addObserver(DeleteEvent.DELETE_RESULT, new Action<JalvevanResult>(this.onDelete));
-			MessageKit<string>.addObserver(TestEvent.UPLOAD_FAILED, new Action<string>(this.onUploadFailed));
-			MessageKit<JSONResult>.addObserver(TestEvent.UPLOAD_SUCCESS, new Action<JSONResult>(this.onUploadSuccess));
+			MessageKit<JalvevanResult>.addObserver(ShareEvent.SHARE_RESULT, onShare);
+			MessageKit<JalvevanResult>.addObserver(DeleteEvent.DELETE_RESULT, onDelete);
+			MessageKit<string>.addObserver(TestEvent.UPLOAD_FAILED, onUploadFailed);
+			MessageKit<JSONResult>.addObserver(TestEvent.UPLOAD_SUCCESS, onUploadSuccess);
 		}
 
 		private void onUploadFailed(string obj)
