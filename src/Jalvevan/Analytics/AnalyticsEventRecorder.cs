@@ -25,54 +25,54 @@ namespace Jalvevan.Analytics
 			MessageKit<JSONResult>.addObserver(TestEvent.UPLOAD_SUCCESS, onUploadSuccess);
 		}
 
-		private void onUploadFailed(string obj)
+		private void onUploadFailed(string message)
 		{
 			Dictionary<string, string> values = new Dictionary<string, string>
 			{
 				{
 					"message",
-					obj
+					message
 				}
 			};
 			AnalyticsFactory.Tracker.addEvent("failUploadTest", values);
 		}
 
-		private void onUploadSuccess(JSONResult obj)
+		private void onUploadSuccess(JSONResult result)
 		{
 			AnalyticsTracker tracker = AnalyticsFactory.Tracker;
 			string name = "uploadTest";
-			string text = string.Empty;
-			string text2 = string.Empty;
-			string text3 = string.Empty;
+			string download = string.Empty;
+			string upload = string.Empty;
+			string latency = string.Empty;
 			// A null result, or any missing measurement, is sent as an empty string, so all three
 			// keys are always present.
-			if (obj != null)
+			if (result != null)
 			{
 				{
-					text = ((!obj.Download.HasValue) ? string.Empty : ((object)obj.Download).ToString());
+					download = ((!result.Download.HasValue) ? string.Empty : ((object)result.Download).ToString());
 				}
-				if (obj.Upload.HasValue)
+				if (result.Upload.HasValue)
 				{
-					text2 = ((object)obj.Upload).ToString();
+					upload = ((object)result.Upload).ToString();
 				}
-				if (obj.Latency != null)
+				if (result.Latency != null)
 				{
-					text3 = ((object)obj.Latency).ToString();
+					latency = ((object)result.Latency).ToString();
 				}
 			}
 			Dictionary<string, string> values = new Dictionary<string, string>
 			{
 				{
 					"resultDownload",
-					text
+					download
 				},
 				{
 					"resultUpload",
-					text2
+					upload
 				},
 				{
 					"resultPing",
-					text3
+					latency
 				}
 			};
 			tracker.addEvent(name, values);
