@@ -39,8 +39,6 @@ namespace Jalvevan.Analytics
 
 		private void onUploadSuccess(JSONResult result)
 		{
-			AnalyticsTracker tracker = AnalyticsFactory.Tracker;
-			string name = "uploadTest";
 			string download = string.Empty;
 			string upload = string.Empty;
 			string latency = string.Empty;
@@ -49,15 +47,15 @@ namespace Jalvevan.Analytics
 			if (result != null)
 			{
 				{
-					download = ((!result.Download.HasValue) ? string.Empty : ((object)result.Download).ToString());
+					download = ((!result.Download.HasValue) ? string.Empty : result.Download.ToString());
 				}
 				if (result.Upload.HasValue)
 				{
-					upload = ((object)result.Upload).ToString();
+					upload = result.Upload.ToString();
 				}
 				if (result.Latency != null)
 				{
-					latency = ((object)result.Latency).ToString();
+					latency = result.Latency;
 				}
 			}
 			Dictionary<string, string> values = new Dictionary<string, string>
@@ -75,7 +73,7 @@ namespace Jalvevan.Analytics
 					latency
 				}
 			};
-			tracker.addEvent(name, values);
+			AnalyticsFactory.Tracker.addEvent("uploadTest", values);
 		}
 
 		private void onDelete(JalvevanResult result)
@@ -163,10 +161,9 @@ namespace Jalvevan.Analytics
 		/// </summary>
 		private void erroredHandler(ProgressListener.TestEvent evt, Suite suite, JalvevanEngineException ex)
 		{
-			Dictionary<string, string> dictionary = createAttributes(server);
-			dictionary.Add("errorCode", ex.Code.ToString());
-			dictionary.Add("message", ex.Message);
-			Dictionary<string, string> values = dictionary;
+			Dictionary<string, string> values = createAttributes(server);
+			values.Add("errorCode", ex.Code.ToString());
+			values.Add("message", ex.Message);
 			AnalyticsFactory.Tracker.addEvent("failTest", values);
 		}
 
