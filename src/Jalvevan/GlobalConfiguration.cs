@@ -151,10 +151,10 @@ namespace Jalvevan
         {
 			configLoadLastTime = DateTime.Now;
 
-			ServerConfigRetriever configRetrieval = new ServerConfigRetriever((cl,cf,se,tr,pa,rul) => {
+			ServerConfigRetriever configRetrieval = new ServerConfigRetriever((client,config,servers,traceroute,packetloss,resultUpload) => {
 				Debug.Log("Loaded server config");
 
-				GlobalTestConfiguration.Instance.SetServerConfig(cl,cf, se, tr, pa, rul);
+				GlobalTestConfiguration.Instance.SetServerConfig(client,config, servers, traceroute, packetloss, resultUpload);
 				Assets.Jalvevan.UI.Animation.NavigationManager.DismissErrorDialog();
 			}, (msg) => {
 				AnalyticsFactory.Tracker.logMessage(msg);
@@ -173,8 +173,8 @@ namespace Jalvevan
 			// English.
 			if (AppVersion.VERSION.Contains("1.0.") && File.Exists(filename))
 			{
-				string tmp = File.ReadAllText(filename);
-				LocalizationText.SetLanguage(tmp);
+				string language = File.ReadAllText(filename);
+				LocalizationText.SetLanguage(language);
 				return;
 			}
 			switch (Application.systemLanguage)
