@@ -81,8 +81,8 @@ namespace Jalvevan.Server
             GlobalTestConfiguration.Instance.SettingsConfigChanged += configChanged;
 
             // Message ids 10 and 15 must match the ids removed in OnDestroy.
-            MessageKit<TestRunner>.addObserver(10, addHandlers);
-            MessageKit.addObserver(15, resetAutoSelection);
+            MessageKit<TestRunner>.addObserver(EngineEvent.ENGINE_INIT, addHandlers);
+            MessageKit.addObserver(ServerSelectionEvent.AUTO_SELECT, resetAutoSelection);
             Assets.Jalvevan.UI.Animation.NavigationManager.AddTransitionCallback(onTransition);
 
             // Fade to transparent before deactivating, so a later FadeIn starts from zero alpha
@@ -408,10 +408,10 @@ namespace Jalvevan.Server
             GlobalTestConfiguration.Instance.SelectedChanged -= setManualSelection;
             GlobalTestConfiguration.Instance.FavoriteChanged -= setFavoriteSelection;
             GlobalTestConfiguration.Instance.SettingsConfigChanged -= configChanged;
-            MessageKit<TestRunner>.removeObserver(10, addHandlers);
+            MessageKit<TestRunner>.removeObserver(EngineEvent.ENGINE_INIT, addHandlers);
             // Must mirror the subscriptions in Awake, or the singleton keeps calling into a
             // destroyed object.
-            MessageKit.removeObserver(15, resetAutoSelection);
+            MessageKit.removeObserver(ServerSelectionEvent.AUTO_SELECT, resetAutoSelection);
             Assets.Jalvevan.UI.Animation.NavigationManager.RemoveTransitionCallback(onTransition);
             networkIconTask.stop();
         }

@@ -14,14 +14,14 @@ namespace Jalvevan.Server
 		// handlers twice, and a destroyed picker is not moved.
 		private void Awake()
 		{
-			Prime31.MessageKit.MessageKit.addObserver(1, goDown);
-			Prime31.MessageKit.MessageKit.addObserver(5, goUp);
+			Prime31.MessageKit.MessageKit.addObserver(AnimEvent.ANIM_GO_START, goDown);
+			Prime31.MessageKit.MessageKit.addObserver(AnimEvent.ANIM_GAUGE_END, goUp);
 		}
 
 		private void OnDestroy()
 		{
-			Prime31.MessageKit.MessageKit.removeObserver(1, goDown);
-			Prime31.MessageKit.MessageKit.removeObserver(5, goUp);
+			Prime31.MessageKit.MessageKit.removeObserver(AnimEvent.ANIM_GO_START, goDown);
+			Prime31.MessageKit.MessageKit.removeObserver(AnimEvent.ANIM_GAUGE_END, goUp);
 		}
 
 		private void goDown()
