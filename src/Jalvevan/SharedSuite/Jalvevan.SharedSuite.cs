@@ -253,7 +253,7 @@ namespace Jalvevan.SharedSuite
             listener = new ProgressListener();
             // Subscribers get this runner before any suite exists, so GetSuite still returns the
             // previous suite or null at this point.
-            MessageKit<TestRunner>.post((int)EngineEvent.ENGINE_INIT, this);
+            MessageKit<TestRunner>.post(EngineEvent.ENGINE_INIT, this);
             var suiteConfig = new SuiteConfig();
             var host = Util.Url.getUrlPort(server.host);
             var serverConfig = new ServerConfig(server.url, host.First(), (ushort)host.Second());
