@@ -226,11 +226,11 @@ namespace Jalvevan {
 			return string.Format ("\"{0}\": {{ \"error\": {{ \"exception\": {1} }} }},", block, exceptions);
 		}
 
-		private void addNonNullValue (StringBuilder builder, string key, object val) {
-			if (key == null || val == null) return;
+		private void addNonNullValue (StringBuilder builder, string key, object value) {
+			if (key == null || value == null) return;
 			// Values are written without quotes or escaping, so every value's ToString must
 			// already produce JSON.
-			builder.AppendFormat ("\"{0}\": {1},", key, val);
+			builder.AppendFormat ("\"{0}\": {1},", key, value);
 		}
 
 		/// <summary>
