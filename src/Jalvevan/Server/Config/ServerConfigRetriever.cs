@@ -27,8 +27,8 @@ namespace Jalvevan.Server.Config {
 
         public void Retrieve(MonoBehaviour behavior) {
             var url = buildUrl();
-            var retr = new WWWRetriable(url, behavior, onSuccess, onFailure);
-            retr.Start();
+            var retriable = new WWWRetriable(url, behavior, onSuccess, onFailure);
+            retriable.Start();
         }
 
         private void onSuccess(string content) {
@@ -68,29 +68,29 @@ namespace Jalvevan.Server.Config {
             // Replaces the settings from the file config with the settings from the fetched config
             foreach (var item in newSettings.Items) {
                 if(item.GetType().Equals(typeof(settingsClient))) {
-                    var oldItem = item as settingsClient;
-                    oldItem.UpdateNullProperties(newClient);
-                    newClient = oldItem;
+                    var fetchedItem = item as settingsClient;
+                    fetchedItem.UpdateNullProperties(newClient);
+                    newClient = fetchedItem;
                 } else if(item.GetType().Equals(typeof(settingsConfig))) {
-                    var oldItem = item as settingsConfig;
-                    oldItem.UpdateNullProperties(newConfig);
-                    newConfig = oldItem;
+                    var fetchedItem = item as settingsConfig;
+                    fetchedItem.UpdateNullProperties(newConfig);
+                    newConfig = fetchedItem;
                 } else if(item.GetType().Equals(typeof(settingsServers))) {
                     // The server list is taken whole from the fetched config, with no merge with
                     // the default list.
                     newServers = item as settingsServers;
                 } else if(item.GetType().Equals(typeof(settingsTraceroute))) {
-                    var oldItem = item as settingsTraceroute;
-                    oldItem.UpdateNullProperties(newTraceroute);
-                    newTraceroute = oldItem;
+                    var fetchedItem = item as settingsTraceroute;
+                    fetchedItem.UpdateNullProperties(newTraceroute);
+                    newTraceroute = fetchedItem;
                 } else if(item.GetType().Equals(typeof(settingsPacketLoss))) {
-                    var oldItem = item as settingsPacketLoss;
-                    oldItem.UpdateNullProperties(newPacketLoss);
-                    newPacketLoss = oldItem;
+                    var fetchedItem = item as settingsPacketLoss;
+                    fetchedItem.UpdateNullProperties(newPacketLoss);
+                    newPacketLoss = fetchedItem;
                 } else if(item.GetType().Equals(typeof(settingsResultUpload))) {
-                    var oldItem = item as settingsResultUpload;
-                    oldItem.UpdateNullProperties(newResultUpload);
-                    newResultUpload = oldItem;
+                    var fetchedItem = item as settingsResultUpload;
+                    fetchedItem.UpdateNullProperties(newResultUpload);
+                    newResultUpload = fetchedItem;
                 }
             }
             
