@@ -25,13 +25,13 @@ public static class ObjectExtension  {
             {
                 try
                 {
-                    if (element is string || element is String)
+                    if (element is string)
                     {
                         arr.Add(element.ToString());
                     }
-                    else if (element is Byte || element is byte)
+                    else if (element is byte)
                     {
-                        arr.Add(System.Convert.ToString(element.ToString()));
+                        arr.Add(element.ToString());
                     }
                     else
                     {

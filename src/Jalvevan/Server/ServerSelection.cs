@@ -164,7 +164,7 @@ namespace Jalvevan.Server
             }
         }
 
-        private void onTransition(string previousPage, string nextPage, System.Object obj)
+        private void onTransition(string previousPage, string nextPage, System.Object context)
         {           
             if ("ServerSelection".Equals(nextPage))
             {
