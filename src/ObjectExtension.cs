@@ -25,11 +25,7 @@ public static class ObjectExtension  {
             {
                 try
                 {
-                    if (element is string)
-                    {
-                        arr.Add(element.ToString());
-                    }
-                    else if (element is byte)
+                    if (element is string || element is byte)
                     {
                         arr.Add(element.ToString());
                     }
